@@ -1,0 +1,22 @@
+using System;
+using System.Linq;
+using System.Windows.Data;
+using System.Windows;
+namespace WPF
+{
+    [ValueConversion(typeof(bool), typeof(bool))]
+    public class BoolAndConverter : OneWayMultiValueConverter
+    {
+        #region IMultiValueConverter Members
+
+        public override object Convert(object[] values, Type targetType,
+            object parameter, System.Globalization.CultureInfo culture)
+        {
+            // Non-bool values, including DependencyProperty.UnsetValue, count as false. An empty
+            // array gives true.
+            return values.All(a => a is bool && (bool)a == true);
+        }
+
+        #endregion
+    }
+}

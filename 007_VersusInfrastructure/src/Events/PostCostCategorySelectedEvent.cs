@@ -1,0 +1,12 @@
+using Microsoft.Practices.Composite.Wpf.Events;
+using Versus.Infrastructure.Models;
+
+namespace Versus.Infrastructure.Events
+{
+    /// <summary>
+    /// Published after a cost category is selected. The data of this event
+    /// is the cost category that has been selected.
+    /// </summary>
+    /// <remarks>The event gets published on the UI thread. No subscription thread option is provided</remarks>
+    public class PostCostCategorySelectedEvent : CompositeWpfEvent<CostCategory> { }
+}

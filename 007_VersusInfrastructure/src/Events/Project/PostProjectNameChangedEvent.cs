@@ -1,0 +1,12 @@
+using System;
+using Microsoft.Practices.Composite.Wpf.Events;
+using Versus.Infrastructure.Models;
+
+namespace Versus.Infrastructure.Events.Project
+{
+    /// <summary>
+    /// Published after the name of the project changes.
+    /// </summary>
+    /// <remarks>The event gets published on the UI thread. No subscription thread option is provided</remarks>
+    public class PostProjectNameChangedEvent : CompositeWpfEvent<String> { }
+}

@@ -1,0 +1,12 @@
+using Microsoft.Practices.Composite.Wpf.Events;
+using Versus.Infrastructure.Models;
+
+namespace Versus.Infrastructure.Events.Project
+{
+    /// <summary>
+    /// Published after the project the view is displaying is updated. The data of this event
+    /// is the new project.
+    /// </summary>
+    /// <remarks>The event gets published on the UI thread. No subscription thread option is provided</remarks>
+    public class PostProjectSetEvent : CompositeWpfEvent<Versus.Infrastructure.Models.Project> { }
+}

@@ -1,0 +1,13 @@
+namespace Versus.Infrastructure.Models
+{
+    /// <summary>
+    /// Identifies the shape of a cost over time.
+    /// </summary>
+    public enum CostType
+    {
+        OnceOff,
+        ConstantAnnuity,
+        LinearAnnuity,
+        CompoundedAnnuity
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Composite.Regions;
+using Microsoft.Practices.Composite.Wpf.Commands;
+using Microsoft.Practices.Unity;
+using Versus.Infrastructure;
+using Versus.Infrastructure.Models;
+using System.Linq;
+
+namespace Versus.Modules.NewProjectModule.NewProject
+{
+    /// <summary>
+    /// Wires the view model's OK and Cancel commands and moves the view in and out of the region
+    /// named "LeftRegion".
+    /// </summary>
+    public class NewProjectPresenter : INewProjectPresenter
+    {
+        private readonly IEventAggregator _eventAggregator;
+        private readonly IUnityContainer _container;
+
+        public NewProjectPresenter(INewProjectView view, VersusRepository repository, IEventAggregator eventAggregator,
+            IUnityContainer container)
+        {
+            View = view;
+            _container = container;
+
+            var model = new NewProjectViewModel();
+
+            // OK stays disabled while the view's validation manager reports an error, so invalid
+            // input never reaches the repository.
+            model.OkCmd = new BaseCommand
+            {
+                CanExecuteDelegate = parameter => !View.ValidationManager.HasError,
+                ExecuteDelegate = parameter =>
+                                      {
+                                          // A new project with a fresh Guid is stored first; the
+                                          // study period and discount rate set next belong to that
+                                          // new project.
+                                          repository.SetProject(new Project(Guid.NewGuid()) );
+                                          repository.SetStudyPeriod(new StudyPeriod {Period = model.StudyPeriodType, PeriodCount = model.StudyPeriodCount});
+                                          repository.SetDiscountRate(new DiscountRate {Rate = model.DiscountRate});
+
+                                          // The view is removed only after all three settings are
+                                          // stored.
+                                          RemoveView();
+                                      }
+            };
+
+            // Cancel is always enabled and discards input by storing nothing.
+            model.CancelCmd = new BaseCommand
+                                  {
+                                      CanExecuteDelegate = parameter => true,
+                                      ExecuteDelegate = parameter => RemoveView()
+                                  };
+
+            View.ViewModel = model;
+
+            _eventAggregator = eventAggregator;
+        }
+
+        public void AddView()
+        {
+            var regionManager = _container.Resolve<IRegionManager>();
+            // The region name must match the shell's region exactly, or the indexer lookup fails.
+            var region = regionManager.Regions["LeftRegion"];
+
+            region.Add(View);
+            region.Activate(View);
+        }
+
+        public void RemoveView()
+        {
+            var regionManager = _container.Resolve<IRegionManager>();
+            var region = regionManager.Regions["LeftRegion"];
+
+            region.Remove(View);
+            // Returns focus to the first remaining view; First throws if the region has no other
+            // view left.
+            region.Activate(region.Views.First());
+        }
+
+        public INewProjectView View
+        {
+            get; set;
+        }
+
+        public DelegateCommand<string> OkCommand
+        {
+            get; set;
+        }
+    }
+}
