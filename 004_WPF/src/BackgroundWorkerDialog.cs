@@ -175,7 +175,6 @@ namespace WPF
             _busyCursor = new BusyCursor();
             _backgroundWorker.RunWorkerAsync();
             _dialog.ShowDialog();
-            _dialog.Show();
         }
 
         public void Hide()

@@ -22,10 +22,16 @@ namespace WPF
             // Cursors.Wait is used instead.
             if (CustomCursor == null)
             {
-                System.Windows.Resources.StreamResourceInfo cursorResource =  Application.GetResourceStream(new Uri("pack://application:,,,/CYRIVEL;component/Images/WaitCursor.ani"));
-                if (cursorResource != null)
+                try
                 {
-                    CustomCursor = new Cursor(cursorResource.Stream);
+                    System.Windows.Resources.StreamResourceInfo cursorResource =  Application.GetResourceStream(new Uri("pack://application:,,,/CYRIVEL;component/Images/WaitCursor.ani"));
+                    if (cursorResource != null)
+                    {
+                        CustomCursor = new Cursor(cursorResource.Stream);
+                    }
+                }
+                catch (System.IO.IOException)
+                {
                 }
             }
 

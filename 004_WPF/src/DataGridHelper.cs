@@ -43,14 +43,15 @@ namespace WPF
                 {
                     // The command receives null as its parameter. It runs only if CanExecute(null)
                     // allows.
-                    if (Command != null && Command.CanExecute(null))
+                    ICommand command = GetDoubleClickCommand((UIElement)sender);
+                    if (command != null && command.CanExecute(null))
                     {
-                        Command.Execute(null);
+                        command.Execute(null);
                     }
                 }
             }
         }
-        public static void SetDoubleClickCommand(UIElement element, Boolean value)
+        public static void SetDoubleClickCommand(UIElement element, ICommand value)
         {
             element.SetValue(DoubleClickCommandProperty, value);
         }

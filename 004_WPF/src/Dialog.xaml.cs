@@ -83,7 +83,7 @@ namespace WPF
 
         public static void ShowWarningDialog(string title, string description, string additionalDescription)
         {
-            Window owner = (Application.Current.MainWindow.IsLoaded) ? Application.Current.MainWindow : null;
+            Window owner = (Application.Current.MainWindow != null && Application.Current.MainWindow.IsLoaded) ? Application.Current.MainWindow : null;
             Dialog dialog = new Dialog(owner, Dialog.DialogType.Message, title, description, additionalDescription, ImageTypes.Default)
             {
                 _image = { Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/CYRIVEL;component/Images/32/warning.png", UriKind.Relative)) }
@@ -620,7 +620,7 @@ namespace WPF
 
             // An oversized window is reduced to 45 below the limit. For example, a 1280x800 main
             // window gives 1235x755.
-            if (double.IsNaN(this.ActualWidth) || double.IsNaN(this.ActualHeight) || this.ActualWidth > maxWidth || this.ActualHeight > maxHeight)
+            if (double.IsNaN(this.ActualWidth) || double.IsNaN(this.ActualHeight) || this.Width > maxWidth || this.Height > maxHeight)
             {
                 this.Width = maxWidth - 45.0d;
                 this.Height = maxHeight - 45.0d;

@@ -67,6 +67,14 @@ namespace WPF
         }
         #endregion
 
+        /// <summary>
+        /// Restores the window's stored position and size, and stores them when it closes.
+        /// </summary>
+        public static void PersistMe(this Window win, string windowID)
+        {
+            WindowBoundsPersister.PersistMe(win, windowID);
+        }
+
         public static void ApplyAccessOnChildren(this IAccessRightControl source)
         {
             // Does nothing unless the control is also a DependencyObject and already holds an

@@ -24,7 +24,7 @@ namespace WPF
 				}
 
 			}
-			return value.ToString();
+			return value == null ? null : value.ToString();
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -34,8 +34,8 @@ namespace WPF
 			TypeConverter converter = TypeDescriptor.GetConverter(targetType);
 			object target = null;
 
-			// Returns null when targetType's converter cannot take value's type.
-			if (converter.CanConvertFrom(value.GetType()))
+			// Returns null for a null value, or when targetType's converter cannot take value's type.
+			if (value != null && converter.CanConvertFrom(value.GetType()))
 			{
 				target = converter.ConvertFrom(value);
 			}

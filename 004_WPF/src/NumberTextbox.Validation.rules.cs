@@ -46,9 +46,9 @@ namespace WPF
             // The control's culture wins over the binding's, so group separators match the
             // formatted display.
             var culture = OverrideCultureInfo ?? cultureInfo;
-            int i = -1;
+            long i = -1;
             // Parser teksten som blir gitt i value til et heltall.
-            if (!Int32.TryParse(value as String, System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowThousands, culture, out i))
+            if (!Int64.TryParse(value as String, System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite | System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowThousands, culture, out i))
                 result = new ValidationResult(false, ErrorContent);
 
             // Tallet som fikk Errormessage hvis den ikke ligger i spennet mellom min og max.
@@ -113,6 +113,40 @@ namespace WPF
             }
 
             return result;
+        }
+    }
+
+    /// <summary>
+    /// Accepts text that parses as a decimal within Min to Max inclusive, with the same empty-text
+    /// rule as the integer rule.
+    /// </summary>
+    class NumberTextboxDecimalValidationRule : ValidationRule
+    {
+        public NumberTextboxDecimalValidationRule()
+            : base()
+        {
+            Nullable = true;
+            Min = 0;
+            Max = Decimal.MaxValue;
+        }
+
+        public object ErrorContent { get; set; }
+        public System.Globalization.CultureInfo OverrideCultureInfo { get; set; }
+        public Decimal Min { get; set; }
+        public Decimal Max { get; set; }
+        public Boolean Nullable { get; set; }
+        public override ValidationResult Validate(object value, CultureInfo cultureInfo)
+        {
+            if (Nullable && (value == null || (((value is string) && ((value as string).Trim() == "")))))
+                return new ValidationResult(true, null);
+
+            Decimal d;
+            if (value is Decimal)
+                d = (Decimal)value;
+            else if (!Decimal.TryParse(value as String, System.Globalization.NumberStyles.Currency, OverrideCultureInfo ?? cultureInfo, out d))
+                return new ValidationResult(false, ErrorContent);
+
+            return (d < Min || d > Max) ? new ValidationResult(false, ErrorContent) : new ValidationResult(true, null);
         }
     }
 }

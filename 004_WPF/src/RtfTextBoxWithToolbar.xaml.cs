@@ -17,8 +17,8 @@ namespace WPF
     public partial class RtfTextBoxWithToolbar : UserControl
     {
         /// <summary>
-        /// Nothing in this class applies this value to the editor; it is only read by the save
-        /// button and written by the load button.
+        /// The editor's content as RTF, bound to the editor both ways; the save button writes it
+        /// and the load button sets it.
         /// </summary>
         public static readonly DependencyProperty RtfTextProperty = DependencyProperty.Register("RtfText", typeof(string), typeof(RtfTextBoxWithToolbar), new UIPropertyMetadata(string.Empty));
 
@@ -119,6 +119,7 @@ namespace WPF
             InitializeComponent();
 
             InitFontSizes();
+            UpdateButtons();
         }
 
         /// <summary>

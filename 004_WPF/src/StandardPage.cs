@@ -130,11 +130,13 @@ namespace WPF
       IsActivePage = e.Content == this;
     }
 
+    private int _errorCount;
+
     private void Error_handler(object sender, ValidationErrorEventArgs e)
     {
-      // The latest event decides: an Added error on the active page sets false, any other event
-      // sets true.
-      IsValidatingOK = !(IsActivePage && e.Action == ValidationErrorEventAction.Added);
+      // The page is valid again only when every error that was added has been removed.
+      _errorCount += e.Action == ValidationErrorEventAction.Added ? 1 : -1;
+      IsValidatingOK = !(IsActivePage && _errorCount > 0);
     }
     #region IsDirty
 

@@ -58,7 +58,6 @@ namespace WPF
       this.MaxLength = Int32.MaxValue;
       this.MinLength = 0;
       this.IsNullable = true;
-      this.ErrorContent = string.Format("Teksten må være mellom {0} og {1} lang.", this.MinLength, this.MaxLength);
       _stringRangeValidationRule = UpdateValidationRule(null);
       this.Loaded += new RoutedEventHandler(StringTextBox_Loaded);
       this.GotFocus += new RoutedEventHandler(StringTextBox_GotFocus);
@@ -89,8 +88,8 @@ namespace WPF
     }
 
     /// <summary>
-    /// Creates the rule when given null, then copies every current setting into it. The error text
-    /// is rebuilt from MinLength and MaxLength on each call.
+    /// Creates the rule when given null, then copies every current setting into it. Without an
+    /// ErrorContent the error text is rebuilt from MinLength and MaxLength on each call.
     /// </summary>
     private StringRangeValidationRule UpdateValidationRule(StringRangeValidationRule validationRule) 
     { 
@@ -99,7 +98,7 @@ namespace WPF
       }
       validationRule.MaximumLength = this.MaxLength;
       validationRule.MinimumLength = this.MinLength;
-      validationRule.ErrorContent = string.Format("Teksten må være mellom {0} og {1} tegn lang.", this.MinLength, this.MaxLength);
+      validationRule.ErrorContent = this.ErrorContent ?? string.Format("Teksten må være mellom {0} og {1} tegn lang.", this.MinLength, this.MaxLength);
       validationRule.Nullable = this.IsNullable;
       validationRule.ValidatesOnTargetUpdated = this.ValidatesOnTargetUpdated;
 

@@ -298,7 +298,7 @@ namespace WPF
       IconBitmapDecoder ibd = new IconBitmapDecoder(new Uri("pack://application:,,,/CYRIVEL;component/Images/ZenvoriaLogo.ico"), BitmapCreateOptions.None, BitmapCacheOption.Default);
       // The icon must be in this assembly's Images folder. Icon becomes null when no frame matches
       // the filter.
-      w.Icon = ibd.Frames.Where(f => (f.PixelWidth == 48 && ibd.Frames[0].Format.BitsPerPixel == 32)).FirstOrDefault();
+      w.Icon = ibd.Frames.Where(f => (f.PixelWidth == 48 && f.Format.BitsPerPixel == 32)).FirstOrDefault();
     }
 
     public static void SetIcon(Window w, Uri iconUri, bool isIconFormat)
@@ -308,7 +308,7 @@ namespace WPF
       if(!isIconFormat) {
         //Denne muterer w.Icon ved skaleringen som skjer med 32p icon
         IconBitmapDecoder ibd = new IconBitmapDecoder(iconUri, BitmapCreateOptions.None, BitmapCacheOption.Default);
-        w.Icon = ibd.Frames.Where(f => (f.PixelWidth == 48 && ibd.Frames[0].Format.BitsPerPixel == 32)).FirstOrDefault();
+        w.Icon = ibd.Frames.Where(f => (f.PixelWidth == 48 && f.Format.BitsPerPixel == 32)).FirstOrDefault();
       } else {
         w.Icon = BitmapFrame.Create(iconUri, BitmapCreateOptions.IgnoreColorProfile, BitmapCacheOption.None);
       }

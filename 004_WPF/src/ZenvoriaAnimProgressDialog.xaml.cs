@@ -51,6 +51,8 @@ namespace WPF
             InitializeComponent();
             _baseText = baseText;
             Mode = mode;
+            if (mode == ProgressMode.StaticText)
+                Text = baseText;
         }
 
         private void _window_Loaded(object sender, RoutedEventArgs e)

@@ -6,8 +6,9 @@ namespace WPF
 {
   public partial class ZenvoriaColorPicker : UserControl
   {
-    private static DependencyProperty SelectedColorProperty = DependencyProperty.Register("SelectedColor", typeof(Color),
-        typeof(ZenvoriaColorPicker), new PropertyMetadata(Colors.AntiqueWhite));
+    public static readonly DependencyProperty SelectedColorProperty = DependencyProperty.Register("SelectedColor", typeof(Color),
+        typeof(ZenvoriaColorPicker), new PropertyMetadata(Colors.AntiqueWhite,
+          (d, e) => ((ZenvoriaColorPicker)d).colorButton.Background = new SolidColorBrush((Color)e.NewValue)));
 
     /// <summary>
     /// The getter never yields null: the property is a non-nullable Color defaulting to
@@ -23,9 +24,8 @@ namespace WPF
       {
         if(value.HasValue)
         {
+          // The property's callback paints the button.
           SetValue(SelectedColorProperty, value.Value);
-          // The button brush follows only assignments through this setter and the Loaded handler.
-          colorButton.Background = new SolidColorBrush(value.Value);
         }
       }
     }

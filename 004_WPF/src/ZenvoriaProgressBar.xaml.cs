@@ -144,6 +144,20 @@ namespace WPF
             ShowDialog(null, callBack, worker, 0, 100, 1, 1);
         }
         /// <summary>
+        /// Hooks the worker to the dialog and shows it; the work starts once the window has loaded.
+        /// </summary>
+        private void Init(AsyncCallback callBack, IProgress worker)
+        {
+            _callBack = callBack;
+            _worker = worker;
+            _workHandler = worker.WorkerMethod;
+            _nativeCallBack = NativeCallBackMethod;
+            _worker.Progress += _worker_Progress;
+            Loaded += ZenvoriaProgressDialog_Loaded;
+            ShowDialog();
+        }
+
+        /// <summary>
         /// Called on the worker's thread. BeginInvoke queues the update without waiting, so the
         /// worker is not held up by the UI.
         /// </summary>

@@ -98,6 +98,21 @@ namespace WPF
 			ShowDialog(null, worker);
 		}
 
+		/// <summary>
+		/// Hooks the worker to the dialog, starts the spinner and shows the dialog; the work starts
+		/// once the window has loaded.
+		/// </summary>
+		private void Init(AsyncCallback callBack, IProgress worker)
+		{
+			_callBack = callBack;
+			_worker = worker;
+			_workHandler = worker.WorkerMethod;
+			_nativeCallBack = NativeCallBackMethod;
+			_worker.Progress += _worker_Progress;
+			t.Start();
+			ShowDialog();
+		}
+
 		private void _worker_Progress(ProgressEventArgs e)
 		{
 			// Blocks the worker until the percentage is updated.

@@ -155,7 +155,7 @@ namespace WPF.Wizard
 			// ID.
 			PageMapping<T> pm = _pageMappings.SingleOrDefault(wp => wp.Page.ID == page.ID);
 
-			int nextPageID = pm.Mapping[ActivePage.Result];
+			int nextPageID = pm.Mapping[page.Result];
 
 			// FindPage returns null when no page has the mapped ID.
 			IWizardPage<T> nextPage = FindPage(nextPageID);

@@ -50,9 +50,10 @@ namespace WPF.Wizard
 
 		private bool CanExecuteNextPage()
 		{
-			// Next depends only on the page model validating. A page whose Result is None has no
-			// move, so Next does nothing there.
-			return ActivePage != null && ActivePage.ViewModel != null && ActivePage.ViewModel.Validate();
+			// Next needs the page model to validate and the caller's consent. A page whose Result is
+			// None has no move, so Next does nothing there.
+			return ActivePage != null && ActivePage.ViewModel != null && ActivePage.ViewModel.Validate() &&
+				(CanExecuteNextCommand == null || CanExecuteNextCommand(ViewModel, ActivePage.ViewModel));
 		}
 
 		private void ExecuteNextPage()
