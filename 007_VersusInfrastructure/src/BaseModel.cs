@@ -24,6 +24,12 @@ namespace Versus.Infrastructure
     public enum ViewMode
     {
         Edit = 0,
-        Presentation = 1
+        Presentation = 1,
+
+        // Other names for the same modes: costs in detail for editing, or the overview.
+        Cost = Edit,
+        DETAILED = Edit,
+        Relative = Edit,
+        OVERVIEW = Presentation
     }
 }

@@ -1,10 +1,8 @@
 namespace Versus.Infrastructure
 {
     using Infrastructure.Models;
-    using Microsoft.Practices.Composite.Validation.Validatables;
     using Microsoft.Practices.Composite.Wpf.Events;
-    using Microsoft.Practices.Composite.Wpf.ViewModel;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Editor for a new cost made from a cost type. It has no original cost, so the dual's original

@@ -128,8 +128,8 @@ namespace Versus.Infrastructure
     }
 
     /// <summary>
-    /// The group sizes array is assigned by reference. The symbol and decimal digits come from
-    /// CurrencyOrder, not from this instance.
+    /// The group sizes array is assigned by reference. The symbol comes from CurrencyOrder; the
+    /// decimal digits are copied after it.
     /// </summary>
     public CurrencyFormatInfo Clone()
     {
@@ -140,7 +140,8 @@ namespace Versus.Infrastructure
         CurrencyGroupSizes = CurrencyGroupSizes,
         CurrencyNegativePattern = CurrencyNegativePattern,
         CurrencyPositivePattern = CurrencyPositivePattern,
-        CurrencyOrder = CurrencyOrder
+        CurrencyOrder = CurrencyOrder,
+        CurrencyDecimalDigits = CurrencyDecimalDigits
       };
       return cloned;
     }

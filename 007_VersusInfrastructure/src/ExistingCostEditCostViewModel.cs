@@ -2,10 +2,8 @@ namespace Versus.Infrastructure
 {
     using Infrastructure.Models;
     using Infrastructure.Services;
-    using Microsoft.Practices.Composite.Validation.Validatables;
     using Microsoft.Practices.Composite.Wpf.Events;
-    using Microsoft.Practices.Composite.Wpf.ViewModel;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Editor for a cost that already exists. The editor starts from the original cost, but saving

@@ -25,7 +25,12 @@ namespace Versus.Infrastructure
         [DisplayString("MNOK")]
         Millions = 2,
         [DisplayString("GNOK")]
-        Billions = 3
+        Billions = 3,
+        /// <summary>
+        /// Full amounts, with the currency symbol after them.
+        /// </summary>
+        Trailing = Ones,
+        Prefix = Ones
     }
 }
 

@@ -8,7 +8,8 @@ namespace Versus.Infrastructure
         [DisplayString("Stolpe")]
         Bar = 0,
         [DisplayString("Kurve")]
-        Line = 1
+        Line = 1,
+        Cost = Bar
     }
 }
 

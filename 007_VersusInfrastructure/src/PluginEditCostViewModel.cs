@@ -4,10 +4,8 @@ using System.Xml.Serialization;
 namespace Versus.Infrastructure
 {
     using Infrastructure.Models;
-    using Microsoft.Practices.Composite.Validation.Validatables;
     using Microsoft.Practices.Composite.Wpf.Events;
-    using Microsoft.Practices.Composite.Wpf.ViewModel;
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     /// <summary>
     /// Editor for a cost made by a plugin. It keeps the plugin's version so that any user change

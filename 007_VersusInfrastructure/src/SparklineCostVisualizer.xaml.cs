@@ -115,6 +115,10 @@ namespace Versus.Infrastructure
             switch (ChartType)
             {
                 case SparklineType.Bar:
+                    // The bars are drawn in OnRender; the line and its fill are cleared.
+                    CostLine.Points = null;
+                    FillPolygon.Points = null;
+                    InvalidateVisual();
                     break;
                 case SparklineType.Line:
                 default:

@@ -5,7 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Versus.Infrastructure.Models;
 using Cost = Versus.Infrastructure.Models.Cost;
 using Versus.Infrastructure.Services;
@@ -639,6 +640,8 @@ namespace Versus.Infrastructure
 			XElement xCurrencyOrder = xCurrencyFormatInfo.Element("CurrencyOrder");
 			XElement xCurrencyGroupSizes = xCurrencyFormatInfo.Element("CurrencyGroupSizes");
 
+			// The order comes first, since setting it resets the decimal digits.
+			service.CurrentCurrencyFormatInfo.CurrencyOrder = (CurrencyOrder)Enum.Parse(typeof(CurrencyOrder), xCurrencyOrder.Value);
 			// Int32.Parse without a culture uses the current culture.
 			service.CurrentCurrencyFormatInfo.CurrencyDecimalDigits = Int32.Parse(xCurrencyDecimalDigits.Value);
 			// DecodeName reverses XmlConvert.EncodeName. For example "_x0020_" becomes a single
@@ -647,7 +650,6 @@ namespace Versus.Infrastructure
 			service.CurrentCurrencyFormatInfo.CurrencyGroupSeparator = System.Xml.XmlConvert.DecodeName(xCurrencyGroupSeparator.Value);
 			service.CurrentCurrencyFormatInfo.CurrencyNegativePattern = Int32.Parse(xCurrencyNegativePattern.Value);
 			service.CurrentCurrencyFormatInfo.CurrencyPositivePattern = Int32.Parse(xCurrencyPositivePattern.Value);
-			service.CurrentCurrencyFormatInfo.CurrencyOrder = (CurrencyOrder)Enum.Parse(typeof(CurrencyOrder), xCurrencyOrder.Value);
 
 			IEnumerable<XElement> xGroupSizes = from groupSize in document.Descendants("GroupSize") where groupSize.Parent.Name == "CurrencyGroupSizes" select groupSize;
 			// With no GroupSize elements the formatter's current group sizes stay unchanged.

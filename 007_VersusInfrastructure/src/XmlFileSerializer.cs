@@ -4,7 +4,8 @@ using System.IO;
 using System.Reflection;
 using System.Windows;
 using System.Xml.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 using Microsoft.Win32;
 using Versus.Infrastructure.Models;
 using Versus.Infrastructure.Services;
@@ -28,10 +29,8 @@ namespace Versus.Infrastructure
             // Throws NullReferenceException if the root is not "Versus" or it has no version
             // attribute.
             string version = xDocument.Element("Versus").Attribute("version").Value;
-            // Throws FormatException if the attribute is not numeric, before any loader runs. The
-            // parsed value is not used afterwards; the version checks below compare the raw
-            // string, so "1.10" or "1.0 " fall through to the rejection message.
-            double doubleVersion = double.Parse(version, System.Globalization.CultureInfo.InvariantCulture);
+            // The version checks below compare the raw string, so "1.10", "1.0 " or a
+            // non-numeric version fall through to the rejection message.
 
             if (version == "1.0")
             {

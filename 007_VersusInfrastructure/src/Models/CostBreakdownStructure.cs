@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuickGraph;
-using QuickGraph.Algorithms.Search;
+using QuikGraph;
+using QuikGraph.Algorithms.Search;
 
 namespace Versus.Infrastructure.Models
 {
@@ -142,10 +142,10 @@ namespace Versus.Infrastructure.Models
             }
             var toBeRemoved = new List<CostCategory>();
             var dfs = new DepthFirstSearchAlgorithm<CostCategory, CostEdge>(_hierarchy);
-            dfs.FinishVertex += (sender, e) =>
+            dfs.FinishVertex += vertex =>
                                                    {
-                                                       toBeRemoved.Add(e.Vertex);
-                                                       if (e.Vertex == costCategory)
+                                                       toBeRemoved.Add(vertex);
+                                                       if (vertex == costCategory)
                                                        {
                                                            dfs.Abort();
                                                        }
@@ -178,15 +178,15 @@ namespace Versus.Infrastructure.Models
         {
             var subCostCategories = new List<CostCategory>();
             var dfs = new DepthFirstSearchAlgorithm<CostCategory, CostEdge>(_hierarchy);
-            dfs.FinishVertex += (sender, vertexEventArgs) =>
+            dfs.FinishVertex += vertex =>
                                                     {
-                                                        if (!subCostCategories.Contains(vertexEventArgs.Vertex) &&
-                                                            vertexEventArgs.Vertex != costCategory)
+                                                        if (!subCostCategories.Contains(vertex) &&
+                                                            vertex != costCategory)
                                                         {
-                                                            subCostCategories.Add(vertexEventArgs.Vertex);
+                                                            subCostCategories.Add(vertex);
                                                         }
 
-                                                        if (vertexEventArgs.Vertex == costCategory)
+                                                        if (vertex == costCategory)
                                                         {
                                                             dfs.Abort();
                                                         }
@@ -202,15 +202,15 @@ namespace Versus.Infrastructure.Models
         {
             var frontier = new List<CostCategory>();
             var dfs = new DepthFirstSearchAlgorithm<CostCategory, CostEdge>(_hierarchy);
-            dfs.FinishVertex += (sender, vertexEventArgs) =>
+            dfs.FinishVertex += vertex =>
                                                     {
-                                                        if (IsFrontierCostCategory(vertexEventArgs.Vertex) &&
-                                                            !frontier.Contains(vertexEventArgs.Vertex))
+                                                        if (IsFrontierCostCategory(vertex) &&
+                                                            !frontier.Contains(vertex))
                                                         {
-                                                            frontier.Add(vertexEventArgs.Vertex);
+                                                            frontier.Add(vertex);
                                                         }
 
-                                                        if (vertexEventArgs.Vertex == costCategory)
+                                                        if (vertex == costCategory)
                                                         {
                                                             dfs.Abort();
                                                         }

@@ -8,6 +8,7 @@ namespace Versus.Infrastructure.Models
         OnceOff,
         ConstantAnnuity,
         LinearAnnuity,
-        CompoundedAnnuity
+        CompoundedAnnuity,
+        OnceOffCost = OnceOff
     }
 }

@@ -12,6 +12,7 @@ namespace Versus.Infrastructure.Models
         {
             CreateModelsOnly = 0,
             CreateModelsAndUIs = 1,
+            RequestInitialValuesFromPlugin = CreateModelsAndUIs,
         }
 
         public static PluginEnvelope Create(IVersusCostPluginDescriptor descriptor, IEnumerable<Alternative> alternatives, CreateOptions createOptions)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using S = Versus.Serialization;
 using Versus.Extensibility;
 
 namespace Versus.Infrastructure.Models
@@ -22,7 +21,9 @@ namespace Versus.Infrastructure.Models
         public enum LoadOptions
         {
             PopulateModel,
-            PopulateModelAndUI
+            PopulateModelAndUI,
+            UsePluginDefaults = PopulateModelAndUI,
+            Deserialized = PopulateModelAndUI
         }
 
         #endregion

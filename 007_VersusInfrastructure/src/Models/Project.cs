@@ -3,7 +3,6 @@ namespace Versus.Infrastructure.Models
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using S = Versus.Serialization;
     using System.Xml.Linq;
 
     /// <summary>

@@ -22,6 +22,7 @@ namespace Versus.Infrastructure.Models
         [DisplayString("År")]
         Year = 3,
         [DisplayString("Dekade")]
-        Decade
+        Decade,
+        Years = Year
     }
 }

@@ -9,7 +9,9 @@ namespace Versus.Infrastructure.Services
     {
         LessThanBaseline,
         GreaterThanBaseline,
-        NotApplicable
+        NotApplicable,
+        COST_LOWER = LessThanBaseline,
+        COST_HIGHER_OR_EQUAL = GreaterThanBaseline
     }
 
     public interface IBaselineAlternativeService

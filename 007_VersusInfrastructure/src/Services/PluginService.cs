@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.Composition;
+using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -14,7 +15,7 @@ namespace Versus.Infrastructure.Services
     /// </summary>
     public class PluginService : IPluginService
     {
-        [Import]
+        [ImportMany]
         public IEnumerable<IVersusCostPluginDescriptor> Plugins { get; set; }
 
         public PluginService()
@@ -28,8 +29,8 @@ namespace Versus.Infrastructure.Services
             if (!Directory.Exists(pluginsPath))
                 throw new Exception(string.Format("Plugins folder doesn't exist!\n(Expecting to find {0})", pluginsPath));
 
-            var aggregatingCatalog = new AggregatingComposablePartCatalog();
-            aggregatingCatalog.Catalogs.Add(new DirectoryPartCatalog(pluginsPath));
+            var aggregatingCatalog = new AggregateCatalog();
+            aggregatingCatalog.Catalogs.Add(new DirectoryCatalog(pluginsPath));
 
             //add each directory separately
             DirectoryInfo mainDirectory = new DirectoryInfo(pluginsPath);
@@ -38,15 +39,13 @@ namespace Versus.Infrastructure.Services
             {
                 string dirName = dir.Name;
                 string path = Path.Combine(pluginsPath, dirName);
-                aggregatingCatalog.Catalogs.Add(new DirectoryPartCatalog(path));
+                aggregatingCatalog.Catalogs.Add(new DirectoryCatalog(path));
             }
 
             //create container composition
             var container = new CompositionContainer(aggregatingCatalog);
-            // Adding this instance as a part lets Compose fill the Plugins import.
-            container.AddPart(this);
-
-            container.Compose();
+            // Composing this instance as a part fills the Plugins import.
+            container.ComposeParts(this);
         }
 
         public IVersusCostPluginDescriptor GetDescriptorFromGuid(Guid guid)

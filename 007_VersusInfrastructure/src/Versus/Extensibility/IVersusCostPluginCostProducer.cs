@@ -11,7 +11,17 @@ namespace Versus.Extensibility
     {
         Invalid,
         Valid,
-        ValidWithPreview
+        ValidWithPreview,
+
+        // The names the program and the plugins use: costs can be taken, or they can't (yet).
+        Available = Valid,
+        UpToDate = Valid,
+        CostsAreAvailable = Valid,
+        BrickBuildingCostsChanges = Valid,
+        Error = Invalid,
+        UnAvailable = Invalid,
+        None = Invalid,
+        CostsCanBeComputedInitially = Invalid
     }
 
     /// <summary>

@@ -4,7 +4,9 @@ using System.Windows.Controls;
 using Versus.Infrastructure.Models;
 using Versus.Infrastructure.Events;
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
+using BaseCommand = WPF.BaseCommand;
 
 namespace Versus.Infrastructure.Wizards.AlternativeWizard
 {
