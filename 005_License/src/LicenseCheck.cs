@@ -104,7 +104,10 @@ namespace License
                 licenseResult = CheckForValidLicense(localClient, productCode, productName, false, userName, family, ref license);
             }
 
-            if (license.IsTrialVersion && !requireRealLicense)
+            // The check may have removed the licence, leaving no status.
+            if (license == null)
+                licenseResult.IsValid = false;
+            else if (license.IsTrialVersion && !requireRealLicense)
                 licenseResult.IsValid = true;
             else if (!license.LicenseOk || !licenseOk)
                 licenseResult.IsValid = false;

@@ -228,7 +228,8 @@ namespace License.Gui
         {
             get
             {
-                if (MaxActivationCount < TotalLicenses)
+                // A cap of 0 means no cap.
+                if (MaxActivationCount > 0 && MaxActivationCount < TotalLicenses)
                 {
                     return "Det er satt en maks begrensning på " + MaxActivationCount + 
                         " lisenser som kan aktiveres pr PC på dette produktet.";
@@ -249,6 +250,7 @@ namespace License.Gui
             {
                 _activatedLicenses = value;
                 SendPropertyChanged("ActivatedLicenses");
+                SendPropertyChanged("AvailableLicensesText");
             }
         }
 

@@ -507,9 +507,10 @@ namespace License.Gui
                     foreach (var item in Items)
                     {
                         // Requested count per product. With activate-all it is every free license
-                        // (AvailableLicenses 3 asks for 3). With one-per-product it is 1.
-                        // Otherwise it is the number the user typed into ActivatedLicenses.
-                        num = activateAll ? item.AvailableLicenses : (ActivateOnlyOne ? 1 : item.ActivatedLicenses);
+                        // (AvailableLicenses 3 asks for 3). With one-per-product it is 1 for each
+                        // purchased product with a free license, else 0. Otherwise it is the
+                        // number the user typed into ActivatedLicenses.
+                        num = activateAll ? item.AvailableLicenses : (ActivateOnlyOne ? (item.TotalLicenses > 0 && item.FreeLicenses > 0 ? 1 : 0) : item.ActivatedLicenses);
                         // A product with no subscription can't be activated. It is reported only
                         // when something was actually requested for it, so products left at 0 stay
                         // silent.
@@ -583,13 +584,12 @@ namespace License.Gui
                 }
                 else
                 {
-                    // Subscribers are notified only on this branch, which is reached only when the
-                    // results list stayed empty.
-                    if(actList.Count>0)
-                        RaiseProductLicensesActivated(actList);
-                    
                     WPFCommonDialogs.ShowInformationDialog("Alle valgte lisenser ble aktivert.");
                 }
+
+                // Subscribers are told of every activation, whatever else was reported.
+                if(actList.Count>0)
+                    RaiseProductLicensesActivated(actList);
             }
         }
 

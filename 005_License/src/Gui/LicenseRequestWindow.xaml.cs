@@ -134,7 +134,7 @@ namespace License.Gui
 			else
 			{
 				// Shown when the entered count is not a whole number.
-				WPF.WPFCommonDialogs.ShowWarningDialog(this, "En feil oppsto ved henting av lisensinformasjon fra Qualeria!");
+				WPF.WPFCommonDialogs.ShowWarningDialog(this, "Antall brukere må være et helt tall.");
 				_numberOfRequestedUsers.SelectAll();
 				_numberOfRequestedUsers.Focus();
 			}

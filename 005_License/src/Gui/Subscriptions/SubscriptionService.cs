@@ -35,6 +35,9 @@ namespace License.Gui.Subscriptions {
         ByggsafeTotalLight = 128,
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
+        Qualeria = 256,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         Others = 1024,
     }
     

@@ -219,6 +219,10 @@ namespace License {
         /// Return to caller
         /// </summary>
         ReturnValue = 1,
+
+        Shutdown = Quit,
+
+        Boolean = ReturnValue,
     }
     
     /// <summary>
