@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure.Services;
 using Versus.Infrastructure.Models;
 using Versus.Infrastructure;

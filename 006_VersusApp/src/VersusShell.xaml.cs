@@ -8,7 +8,7 @@ using System.Windows.Input;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Wpf.Commands;
 using Microsoft.Practices.Composite.Wpf.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Commands;
 using Versus.Infrastructure.Events;

@@ -26,10 +26,16 @@ namespace Versus.Infrastructure
         Edit = 0,
         Presentation = 1,
 
-        // Other names for the same modes: costs in detail for editing, or the overview.
-        Cost = Edit,
-        DETAILED = Edit,
-        Relative = Edit,
-        OVERVIEW = Presentation
+        /// <summary>
+        /// No mode chosen yet, so that the first Edit or Presentation counts as a change.
+        /// </summary>
+        Relative = 2,
+
+        // Other names: new sessions start on the overview of the costs; the cost matrix's menu
+        // offers the cost details from the presentation (DETAILED) and the way back from the
+        // editing (OVERVIEW).
+        Cost = Presentation,
+        DETAILED = Presentation,
+        OVERVIEW = Edit
     }
 }

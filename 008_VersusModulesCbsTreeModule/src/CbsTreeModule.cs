@@ -3,7 +3,7 @@ namespace Versus.Modules.CbsTreeModule
     using Microsoft.Practices.Composite.Events;
     using Microsoft.Practices.Composite.Modularity;
     using Microsoft.Practices.Composite.Regions;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using System.Windows;
     using Versus.Infrastructure.Events;
     using Versus.Modules.CbsTreeModule.Tree;

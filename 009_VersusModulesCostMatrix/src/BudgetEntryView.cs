@@ -16,10 +16,10 @@ namespace Versus.Modules.CostMatrix
     public class BudgetEntryView : Border
     {
         public static readonly DependencyProperty IsPistasjProperty =
-            DependencyProperty.Register("IsPistasj", typeof(bool), typeof(BudgetEntryView), new UIPropertyMetadata(null));
+            DependencyProperty.Register("IsPistasj", typeof(bool), typeof(BudgetEntryView), new UIPropertyMetadata(false));
     
         public static readonly DependencyProperty IsCostCategorySelectedProperty =
-            DependencyProperty.Register("IsCostCategorySelected", typeof(bool), typeof(BudgetEntryView), new UIPropertyMetadata(null));
+            DependencyProperty.Register("IsCostCategorySelected", typeof(bool), typeof(BudgetEntryView), new UIPropertyMetadata(false));
 
 
         private CostCategory _costCategory;

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Services;
 using Versus.Modules.CostMatrix.Matrix;

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using EvdaLor.Animation;
+using License;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Events.CostBreakdownStructure;
 using Versus.Infrastructure.Models;
@@ -91,15 +92,16 @@ namespace Versus.Modules.CostMatrix
 			_cachedSyncInfo = syncInfo;
 
 			// Rows before the selected one slide in from above the canvas, and rows after it from
-			// below.
+			// below. Tree tops are mapped onto this canvas as in UpdateLayout.
 			bool above = true;
+			Point p = syncInfo.GetTransformPoint(CanvasManager.Canvas);
 			foreach (var info in syncInfo.SyncInfos) {
 				var costCategory = info.Item;
 				if (costCategory == selected.CostCategory) {
 					above = false;
 					// Animate move into place
 					// This one is the centered budgetentry in edit mode, that should be animated to it's new position
-					Animator.AnimatePenner(selected, Canvas.TopProperty, PennerDoubleAnimation.Equations.QuadEaseIn, info.Top, 400, 
+					Animator.AnimatePenner(selected, Canvas.TopProperty, PennerDoubleAnimation.Equations.QuadEaseIn, info.Top - p.Y, 400, 
 					(sender, e) => {
 						OnPennerAnimationComplete(sender, e);
 						UpdateLayout(_cachedSyncInfo);
@@ -115,7 +117,7 @@ namespace Versus.Modules.CostMatrix
 					if (above) from = -50;
 					else from = CanvasManager.Canvas.ActualHeight + 50;
 
-					Animator.AnimatePenner(bew, Canvas.TopProperty, PennerDoubleAnimation.Equations.CircEaseIn, from, info.Top, 400, null, OnPennerAnimationComplete);
+					Animator.AnimatePenner(bew, Canvas.TopProperty, PennerDoubleAnimation.Equations.CircEaseIn, from, info.Top - p.Y, 400, null, OnPennerAnimationComplete);
 				}
 			}
 		}

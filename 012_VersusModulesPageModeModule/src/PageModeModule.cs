@@ -2,7 +2,7 @@ using System.Windows;
 using Versus.Infrastructure.Services;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Modules.PageModeModule.PageMode;
 
 namespace Versus.Modules.PageModeModule

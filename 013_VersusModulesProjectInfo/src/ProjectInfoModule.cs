@@ -1,7 +1,7 @@
 using System.Windows;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Modules.ProjectInfo.ProjectInfo;
 using Versus.Infrastructure.Services;
 

@@ -5,7 +5,7 @@ namespace Versus.Modules.SensitivityAnalysisPage.SensitivityAnalysisPage
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Versus.Infrastructure;
     using Versus.Infrastructure.CommandProcessing;
     using Versus.Infrastructure.DataModule;

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Wpf.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Commands;
 using Versus.Infrastructure.Events;

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
 using Microsoft.Practices.Composite;
+using License;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Events.CostBreakdownStructure;
 using Versus.Infrastructure.Models;

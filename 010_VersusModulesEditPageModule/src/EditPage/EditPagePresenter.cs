@@ -1,6 +1,6 @@
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure.Services;
 using Versus.Infrastructure.Commands;
 using Microsoft.Practices.Composite.Wpf.Commands;

@@ -1,8 +1,9 @@
+using BaseCommand = WPF.BaseCommand;
 using System;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Regions;
 using Microsoft.Practices.Composite.Wpf.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Models;
 using System.Linq;
@@ -33,14 +34,16 @@ namespace Versus.Modules.NewProjectModule.NewProject
                 CanExecuteDelegate = parameter => !View.ValidationManager.HasError,
                 ExecuteDelegate = parameter =>
                                       {
-                                          // A new project with a fresh Guid is stored first; the
-                                          // study period and discount rate set next belong to that
-                                          // new project.
-                                          repository.SetProject(new Project(Guid.NewGuid()) );
+                                          // A new project with a fresh Guid and the entered name
+                                          // and description is stored first; the study period,
+                                          // discount rate and alternatives set next belong to it.
+                                          repository.SetProject(new Project(Guid.NewGuid()) { Name = model.Name, Description = model.Description });
                                           repository.SetStudyPeriod(new StudyPeriod {Period = model.StudyPeriodType, PeriodCount = model.StudyPeriodCount});
                                           repository.SetDiscountRate(new DiscountRate {Rate = model.DiscountRate});
+                                          foreach (Alternative alternative in model.Alternatives)
+                                              repository.AddAlternative(alternative);
 
-                                          // The view is removed only after all three settings are
+                                          // The view is removed only after all the settings are
                                           // stored.
                                           RemoveView();
                                       }

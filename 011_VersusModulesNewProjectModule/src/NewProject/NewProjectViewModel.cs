@@ -1,3 +1,4 @@
+using BaseCommand = WPF.BaseCommand;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows;

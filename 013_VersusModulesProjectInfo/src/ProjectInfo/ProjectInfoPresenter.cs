@@ -1,5 +1,5 @@
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Commands;
 using Versus.Infrastructure.Events;

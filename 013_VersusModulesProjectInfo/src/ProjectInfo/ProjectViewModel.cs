@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using Versus.Infrastructure.Models;
 using System.Windows.Input;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure;
 
 namespace Versus.Modules.ProjectInfo.ProjectInfo

@@ -7,7 +7,7 @@ using Versus.Infrastructure.Services;
 using Microsoft.Practices.Composite.Wpf.Commands;
 using Versus.Infrastructure.Commands;
 using Microsoft.Practices.Composite.Wpf.Events;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Versus.Modules.StartPageModule.StartUpPage
 {

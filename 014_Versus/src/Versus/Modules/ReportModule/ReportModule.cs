@@ -1,7 +1,7 @@
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Modularity;
 using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 using Versus.Infrastructure.Services;
 namespace Versus.Modules.ReportModule
 {

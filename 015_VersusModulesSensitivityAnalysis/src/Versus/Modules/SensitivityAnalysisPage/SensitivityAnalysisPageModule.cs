@@ -1,5 +1,5 @@
 using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Unity;
 using Microsoft.Practices.Composite.Regions;
 using Versus.Infrastructure.Services;
 using Microsoft.Practices.Composite.Events;
