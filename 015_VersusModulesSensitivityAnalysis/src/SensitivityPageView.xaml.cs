@@ -7,8 +7,6 @@ namespace Versus.Modules.SensitivityAnalysisPage.SensitivityAnalysisPage
     using System.Windows.Threading;
     using Unity;
     using Versus.Infrastructure;
-    using Versus.Infrastructure.CommandProcessing;
-    using Versus.Infrastructure.DataModule;
     using Visifire.Charts;
     using Infrastructure;
 

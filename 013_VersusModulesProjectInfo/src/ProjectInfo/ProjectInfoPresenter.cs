@@ -1,3 +1,4 @@
+using BaseCommand = WPF.BaseCommand;
 using Microsoft.Practices.Composite.Events;
 using Unity;
 using Versus.Infrastructure;

@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Practices.Composite.Events;
 using System.Resources;
-using Versus.Infrastructure.Applications;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Services;
 using Microsoft.Practices.Composite.Wpf.Commands;
