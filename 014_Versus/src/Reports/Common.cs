@@ -64,9 +64,9 @@ namespace Reports
                 PrintReportDate();
                 // Study period text is the count followed by the period unit, for example "25" and
                 // a unit give "25 <unit>".
-                string studyPeriod = reportViewModel.StudyPeriod.PeriodCount.ToString() + " " +
-                                     reportViewModel.StudyPeriod.Period;
                 StudyperiodToPeriodConverter studyperiod = new StudyperiodToPeriodConverter();
+                string studyPeriod = reportViewModel.StudyPeriod.PeriodCount.ToString() + " " +
+                                     studyperiod.Convert(reportViewModel.StudyPeriod, typeof(string), null, System.Globalization.CultureInfo.CurrentCulture);
                 PrintProjectData(reportViewModel.ProjectName, reportViewModel.ProjectDescription, reportViewModel.DiscountRate.Rate, studyPeriod);    
             }
         }

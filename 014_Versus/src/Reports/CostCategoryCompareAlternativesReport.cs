@@ -60,9 +60,9 @@ namespace Reports
                 }
 
                 r.Cells[colNo].Text = alternative.Name;
-                // ColDefinition is shared by every row that uses this column, so this alignment
-                // applies to the whole column.
-                r.Cells[colNo].ColDefinition.Align = Align.Center;
+                // Centred on the cell alone: ColDefinition is shared by every row of this column,
+                // whose amounts are right-aligned.
+                r.Cells[colNo].Align = Align.Center;
             }
 
             colNo = 0;
@@ -140,8 +140,8 @@ namespace Reports
                             }
                             var npv = reportViewModel.GetNetPresentValue(alternative, costCategory);
                             row.Cells[colNo].Text = npv;
-                            // This sets the shared column to right alignment again, replacing the
-                            // Center set for the header row.
+                            // Right alignment for the amounts of the shared column; the header row
+                            // keeps its own centring.
                             row.Cells[colNo].ColDefinition.Align = Align.Right;
 
                             if (!isFrontierCostCategory)

@@ -191,12 +191,12 @@ namespace Reports
                                                 r.Cells[4].Text = cost.Name;
                                             }
 
-                                            // The description label goes into both column 2 and
-                                            // column 3 of the row.
+                                            // The description label goes into column 3, as the
+                                            // other labels do.
                                             if (withDetailsDescr && !string.IsNullOrEmpty(cost.Description))
                                             {
                                                 r = table.AddRow();
-                                                r.Cells[3].Text = r.Cells[2].Text = "Beskrivelse:";
+                                                r.Cells[3].Text = "Beskrivelse:";
                                                 r.Cells[4].Text = cost.Description;
                                             }
 

@@ -1,4 +1,3 @@
-using Versus.Infrastructure.Enums;
 using Versus.Infrastructure.Models;
 using Zenvoria.Report;
 

@@ -1,4 +1,3 @@
-using C1.C1Report;
 
 namespace Zenvoria.Report {
     /// <summary>
@@ -14,7 +13,8 @@ namespace Zenvoria.Report {
         LeftBottom,
         LeftMiddle,
         Bottom,
-        Center
+        Center,
+        Default = NotSet
     }
     /// <summary>
     /// Define tipo da borda
@@ -30,7 +30,8 @@ namespace Zenvoria.Report {
         RightLeft,
         EliminateForCell,
         TopBottomLeft,
-        TopBottomRight
+        TopBottomRight,
+        Default = None
     }
 
     /// <summary>
@@ -43,7 +44,15 @@ namespace Zenvoria.Report {
         BitmapImage,
         Bitmap,
         Number,
-        BackgroundBitmap
+        BackgroundBitmap,
+
+        // The names the table renderer and the reports use: a cell that takes its column's type,
+        // text columns sized by percentage or by hand, the logo and the chart columns.
+        Auto = NotSet,
+        Percentage = Text,
+        Manual = Text,
+        Fixed = Bitmap,
+        Image = BitmapImage
     }
 
     /// <summary>
@@ -68,7 +77,8 @@ namespace Zenvoria.Report {
         /// NotSet is 9 rather than following Bold, so None (0) stays the default value and means
         /// something different from NotSet.
         /// </summary>
-        NotSet = 9
+        NotSet = 9,
+        Regular = Normal
     }
 
     /// <summary>
@@ -89,7 +99,12 @@ namespace Zenvoria.Report {
         HtmlPreview = 31,
         HtmlWeb = 32,
         ExcelFile = 40,
-        ExcelPreview = 41
+        ExcelPreview = 41,
+
+        // The report pages' buttons: the printer, and a PDF or Excel file shown when made.
+        Device = Printer,
+        Pdf = PdfPreview,
+        Excel = ExcelPreview
     }
 
     /// <summary>
@@ -119,6 +134,7 @@ namespace Zenvoria.Report {
     public enum Stretch {
         NotSet,
         StretchHorizontal,
-        StretchVertical
+        StretchVertical,
+        StretchBoth = NotSet
     }
 }

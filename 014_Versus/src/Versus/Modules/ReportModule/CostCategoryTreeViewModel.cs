@@ -49,12 +49,12 @@ namespace Versus.Modules.ReportModule
         }
 
         /// <summary>
-        /// Recurses through all depths; a cycle in the sub-categories would make this recurse
-        /// without end.
+        /// Adds the direct subcategories and recurses into each, so every category stands once,
+        /// under its own parent.
         /// </summary>
         private void AddChildren(CostBreakdownStructure cbs, TreeViewWithCheckBoxesViewModel<CostCategory> parent, CostCategory cc)
         {
-            foreach(CostCategory child in cbs.GetAllSubCategories(cc))
+            foreach(CostCategory child in cbs.GetAdjacentSubCategories(cc))
             {
                 TreeViewWithCheckBoxesViewModel<CostCategory> viewModel = parent.AddChild(child);
                 AddChildren(cbs, viewModel, child);

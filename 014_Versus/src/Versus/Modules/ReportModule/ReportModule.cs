@@ -39,7 +39,7 @@ namespace Versus.Modules.ReportModule
             // activation, so it is never removed or re-added.
             _guiService.ActiveViewChanged += (sender, args) =>
             {
-                if (args.ActiveView == ActiveView.SensitivityAnalysis_NetPresentValue_AllAlternatives)
+                if (args.ActiveView == ActiveView.ReportPage)
                 {
                     mainRegion.Activate(presenter.View);
                 }

@@ -1,5 +1,4 @@
 using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Regions;
 using Versus.Infrastructure.Commands;
 using Versus.Infrastructure.Events;
 using Versus.Infrastructure.Models;
