@@ -588,6 +588,9 @@ namespace VersusApp
 							     // and leaves the view as it was.
 							     v.LoadTemplate(openFileDialog.FileName, Container);
 								Container.Resolve<IGraphicalUserInterfaceService>().ActiveView = ActiveView.EditPage;
+							     // The template makes a new project, so the next save asks for a name
+							     // instead of overwriting the file opened before.
+							     Container.Resolve<ICurrentSessionService>().CurrentFileName = null;
 						     }
 						     catch
 						     {

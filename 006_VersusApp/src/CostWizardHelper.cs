@@ -266,9 +266,9 @@ namespace VersusApp
                     var repository2 = new VersusRepositoryEventified(repos, eventAggregator);
                     var costUpdateManager = new CostUpdateManager(repository2, costCaboodleService);
 
-                    // Delete removes only this cost's budget item, while DeleteCaboodle removes
+                    // DeleteSingle removes only this cost's budget item, while DeleteCaboodle removes
                     // every entry in the group.
-                    if (dialog.Result == DeleteCostWindow.DeleteAction.Delete)
+                    if (dialog.Result == DeleteCostWindow.DeleteAction.DeleteSingle)
                     {
                         var budgetItem = repos.Budget.GetBudgetItem(cost);
                         // Captured before Delete for the same reason as the single-cost path: the

@@ -10,7 +10,7 @@ namespace VersusApp
     /// <summary>
     /// Interaction logic for LinearAnnuityCostView.xaml
     /// </summary>
-    public partial class LinearAnnuityCostView : UserControl, ICostStreamerDetailsView
+    public partial class LinearAnnuityCostView : UserControl, ICostStreamerDetailsView, ICostStreamerChanged
     {
         public EditCostViewModel ViewModel
         {

@@ -1,3 +1,4 @@
+using BaseCommand = WPF.BaseCommand;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -189,7 +190,8 @@ namespace VersusApp
             project.Name = Name;
             project.Description = Description;
 
-            _repository.SetDiscountRate(new DiscountRate(double.Parse(DiscountRate) / 100));
+            // Parsed as it is validated, with the invariant culture.
+            _repository.SetDiscountRate(new DiscountRate(double.Parse(DiscountRate, NumberFormatInfo.InvariantInfo) / 100));
             _repository.SetStudyPeriod(new StudyPeriod(int.Parse(PeriodCount), PeriodType));
             foreach(var alternativeViewModel in AlternativeViewModels)
             {

@@ -13,7 +13,6 @@ using Versus.Infrastructure;
 using Versus.Infrastructure.Commands;
 using Versus.Infrastructure.Events;
 using Versus.Infrastructure.Models;
-using Versus.Infrastructure.Presenters;
 using Versus.Infrastructure.Services;
 using Versus.Modules.NewProjectModule.NewProject;
 using WPF;

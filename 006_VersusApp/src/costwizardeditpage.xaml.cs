@@ -40,7 +40,8 @@ namespace VersusApp
         /// assigned and before the commit state is computed.
         /// </summary>
         void CostWizardEditPage_Loaded(object sender, RoutedEventArgs e) {
-            // Found views are appended to the field, and the list is never cleared here.
+            // The editors of an earlier visit are dropped, so only the ones shown now are kept.
+            _masterCostViews.Clear();
             ScrubThePop(_alternativesListBox, _masterCostViews);
             foreach (var masterCostView in _masterCostViews) {
                 masterCostView.NetPresentValueService = CostWizardViewModel.NetPresentValueService;

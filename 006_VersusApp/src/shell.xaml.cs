@@ -1,5 +1,4 @@
 using System.Windows;
-using Versus.Infrastructure.Interfaces;
 using System.Windows.Input;
 
 namespace VersusApp
