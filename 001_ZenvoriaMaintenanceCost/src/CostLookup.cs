@@ -447,7 +447,7 @@ namespace Zenvoria.MaintenanceCost
             cost.Text = maintenanceCostStructure.Element("Name").Value;
             cost.BuildingPart2Number = int.Parse(maintenanceCostStructure.Element("BuildingPart2Number").Value);
             cost.BuildingPart5Number = int.Parse(maintenanceCostStructure.Element("BuildingPart5Number").Value);
-            cost.BuildingPart5 = Context.BuildingPart5s.SingleOrDefault(b => b.ID == cost.BuildingPart5Number);
+            cost.BuildingPart5 = Context.BuildingPart5s.SingleOrDefault(b => b.Code == cost.BuildingPart5Number);
             cost.CostType = int.Parse(maintenanceCostStructure.Element("CostType").Value);
             cost.Dimension = maintenanceCostStructure.Element("Dimension").Value;
             cost.UnitID = int.Parse(maintenanceCostStructure.Element("UnitId").Value);

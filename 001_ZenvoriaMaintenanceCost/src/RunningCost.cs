@@ -114,13 +114,14 @@ namespace Zenvoria.MaintenanceCost
         public string BuildingPartDisplayName { get { return this.BuildingPart5Number.ToString() + " - " + this.BuildingPart5.Description; } }
 
         /// <summary>
-        /// Neither Unit nor Fg_id carries a Column attribute, so LINQ to SQL never loads or saves
-        /// them, and setting them raises no change events. Fg_id is separate from the stored
-        /// Dt_Fg_id.
+        /// Unit joins UnitID to Unit.ID, and Fg_id forwards to the stored Dt_Fg_id.
         /// </summary>
-        public Unit Unit { get; set; }
+        [Association(Name="Unit_RunningCost", Storage="_Unit", ThisKey="UnitID", OtherKey="ID", IsForeignKey=true)]
+        public Unit Unit { get { return _Unit.Entity; } set { _Unit.Entity = value; } }
 
-        public int? Fg_id { get; set; }
+        private EntityRef<Unit> _Unit;
+
+        public int? Fg_id { get { return Dt_Fg_id; } set { Dt_Fg_id = value ?? 0; } }
 
         /// <summary>
         /// Primary key without IsDbGenerated, so the value set here is the one inserted; the

@@ -19,8 +19,8 @@ namespace Zenvoria.MaintenanceCost.Gui {
             // control.
             ShowCombo = true;
 
-            // Relays the list's event, but subscribers receive this control's own BuildingCost,
-            // not the value the list raised with.
+            // Relays the list's event with this control's own BuildingCost, which the XAML binds
+            // to the list's.
             _buildingCostListControl.BuildingCostSelected += delegate {
                 base.SendBuildingCostSelected();
             };
@@ -78,7 +78,7 @@ namespace Zenvoria.MaintenanceCost.Gui {
         }
 
         /// <summary>
-        /// Empty unless the list's CheckMode is Checkable.
+        /// Empty when the list's CheckMode is NotCheckable.
         /// </summary>
         public IEnumerable<CostTriple> CheckedCosts {
             get {

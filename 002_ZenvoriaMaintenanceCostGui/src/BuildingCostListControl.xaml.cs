@@ -30,11 +30,11 @@ namespace Zenvoria.MaintenanceCost.Gui {
 
         /// <summary>
         /// An iterator, so the mode is checked when enumerated, not when the property is read. It
-        /// yields nothing when not Checkable.
+        /// yields nothing when the costs cannot be checked.
         /// </summary>
         public IEnumerable<CostTriple> CheckedCosts {
             get {
-                if (_checkMode == CheckMode.Checkable) {
+                if (_checkMode != CheckMode.NotCheckable) {
                     foreach (CostTriple triple in BuildingCost.CheckedCosts) {
                         yield return triple;
                     }

@@ -136,7 +136,7 @@ namespace Zenvoria.MaintenanceCost.Gui
       Cursor = System.Windows.Input.Cursors.Wait;
       try
       {
-        this.SetStandardIcon();
+        UIHelper.SetStandardIcon(this);
 
         // Both controls need a lookup, so one is created here, before either is initialized, when
         // the caller passed none.
