@@ -126,7 +126,10 @@ namespace Versus.Plugins.FdvPlugin
 			// _buildingCost must have been set, through BuildingCost or LoadState, before this is
 			// called. The flag decides whether the "NS3454Version" attribute that LoadState reads
 			// is written.
-			return _buildingCost.Serialize(UseNewNS3454);
+			var state = new FdvPluginStateSaver().MakeSaveState(_buildingCost);
+			if (UseNewNS3454)
+				state.SetAttributeValue("NS3454Version", "2013");
+			return state;
 		}
 
 		/// <summary>
@@ -140,6 +143,7 @@ namespace Versus.Plugins.FdvPlugin
 			// "NS3454Version" with value "2013".
 			var usingNewNS3454 = state.Attribute("NS3454Version") != null && state.Attribute("NS3454Version").Value == "2013";
 
+			UseNewNS3454 = usingNewNS3454;
 			_buildingCost = _costLookup.GetBuildingCost(state, usingNewNS3454);
 		}
 

@@ -52,9 +52,8 @@ namespace Versus.Plugins.NS3459ImporterPlugin
 
             // Read all multi-tier costs
             List<NS3459Cost> allCosts = new List<NS3459Cost>();
-            // This walks every Post in the whole document, not only those under dataElements, so
-            // posts outside the chosen section are counted too.
-            foreach(var frasetning in document.Descendants(XName.Get("Post", xmlns)))
+            // Only the posts of the chosen section are counted.
+            foreach(var frasetning in frasetninger)
             {
                 XElement postnrDeler = frasetning.Elements(XName.Get("Postnrdeler", xmlns)).FirstOrDefault();
                 XElement level1 = postnrDeler != null ? postnrDeler.Elements(XName.Get("Postnrdel", xmlns)).FirstOrDefault() : null;

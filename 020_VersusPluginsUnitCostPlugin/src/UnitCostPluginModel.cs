@@ -7,7 +7,7 @@ using Versus.Infrastructure.Models;
 
 namespace Versus.Plugins.UnitCostPlugin
 {
-    public class UnitCostPluginModel : IVersusCostPluginCoreModel
+    public class UnitCostPluginModel : IVersusCostPluginCoreModel, INotifyPropertyChanged
     {
         #region Fields
 

@@ -12,7 +12,7 @@ namespace Versus.Tests
 	/// </summary>
 	public class MaintenanceCostTests
 	{
-		private static Cost AddCost(BuildingCost buildingCost, CostTriple account, int id, int number, decimal low, decimal normal, decimal high)
+		internal static Cost AddCost(BuildingCost buildingCost, CostTriple account, int id, int number, decimal low, decimal normal, decimal high)
 		{
 			var cost = new Cost { ID = id, BaseNumber = number / 10, Number = number, BuildingCost = buildingCost, SelectedIndex = 1 };
 			foreach (var rate in new Dictionary<string, decimal> { { "OrgLow", low }, { "OrgNormal", normal }, { "OrgHigh", high } })
@@ -23,7 +23,7 @@ namespace Versus.Tests
 			return cost;
 		}
 
-		private static BuildingCost MakeBuildingCost(out Account account)
+		internal static BuildingCost MakeBuildingCost(out Account account)
 		{
 			var buildingCost = new BuildingCost { OrgEnergyPrice = 0.5M, Area = 100, EnergyPrice = 0.5M };
 			var main = new Account(3) { BuildingCost = buildingCost, SelectedIndex = 1 };
