@@ -27,7 +27,17 @@ namespace Microsoft.Practices.Composite.Wpf.Commands
 			_canExecuteMethod = canExecuteMethod;
 		}
 
-		public event EventHandler CanExecuteChanged;
+		private EventHandler _canExecuteChanged;
+
+		/// <summary>
+		/// Raised on RaiseCanExecuteChanged, and whenever WPF suggests a requery
+		/// (CommandManager.RequerySuggested, e.g. after InvalidateRequerySuggested).
+		/// </summary>
+		public event EventHandler CanExecuteChanged
+		{
+			add { _canExecuteChanged += value; CommandManager.RequerySuggested += value; }
+			remove { _canExecuteChanged -= value; CommandManager.RequerySuggested -= value; }
+		}
 
 		public bool CanExecute(object parameter)
 		{
@@ -41,7 +51,7 @@ namespace Microsoft.Practices.Composite.Wpf.Commands
 
 		public void RaiseCanExecuteChanged()
 		{
-			EventHandler handler = CanExecuteChanged;
+			EventHandler handler = _canExecuteChanged;
 			if (handler != null)
 				handler(this, EventArgs.Empty);
 		}

@@ -50,8 +50,8 @@ namespace Microsoft.Practices.Composite.Events
 	}
 
 	/// <summary>
-	/// Where a subscriber is called: on the publisher's thread, or on the dispatcher of the thread
-	/// that subscribed (the UI thread).
+	/// Where a subscriber is called: on the publisher's thread, or queued on the dispatcher of the
+	/// thread that subscribed (the UI thread).
 	/// </summary>
 	public enum ThreadOption
 	{
@@ -148,12 +148,13 @@ namespace Microsoft.Practices.Composite.Wpf.Events
 			}
 		}
 
+		/// <summary>
+		/// Queues the call on the subscriber's dispatcher, so it runs after the publisher's own code,
+		/// also when the publisher is on that thread.
+		/// </summary>
 		private static void Dispatch(Subscription subscription, TPayload payload)
 		{
-			if (subscription.Dispatcher.CheckAccess())
-				subscription.Action(payload);
-			else
-				subscription.Dispatcher.BeginInvoke(subscription.Action, payload);
+			subscription.Dispatcher.BeginInvoke(DispatcherPriority.Normal, subscription.Action, payload);
 		}
 	}
 }

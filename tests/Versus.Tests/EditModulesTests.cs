@@ -1,9 +1,13 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Threading;
 using Microsoft.Practices.Composite.Events;
 using Microsoft.Practices.Composite.Regions;
 using Microsoft.Practices.Composite.Wpf.Regions;
 using Unity;
 using Versus.Infrastructure;
+using Versus.Infrastructure.Events;
 using Versus.Infrastructure.Models;
 using Versus.Infrastructure.Services;
 using Versus.Modules.CbsTreeModule.Tree;
@@ -49,6 +53,29 @@ namespace Versus.Tests
 			Assert.False(building.IsLeaf);
 			Assert.All(building.SuccessorCostCategories, child => Assert.Same(building, child.Parent));
 			Assert.True(tree.CostCategoryViewModels.Last().IsLeaf);
+		}
+
+		[Fact]
+		public void OnLoadTheTreeIsRebuiltAtOnceAndRefreshedOnTheUIThreadAfterTheEditPageIsShown()
+		{
+			// As the tree presenter subscribes and the new command publishes (Bootstrapper).
+			var events = new EventAggregator();
+			var calls = new List<string>();
+			var loaded = events.GetEvent<LoadedEvent>();
+			loaded.Subscribe(file => calls.Add("refresh"), ThreadOption.UIThread, true);
+			loaded.Subscribe(file => calls.Add("filtered out"), ThreadOption.UIThread, true, file => file != null);
+			loaded.Subscribe(file => calls.Add("rebuild"), true);
+
+			var frame = new DispatcherFrame();
+			Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+			{
+				loaded.Publish(null);
+				calls.Add("edit page shown");
+			}));
+			Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
+			Dispatcher.PushFrame(frame);
+
+			Assert.Equal(new[] { "rebuild", "edit page shown", "refresh" }, calls);
 		}
 
 		[Fact]
