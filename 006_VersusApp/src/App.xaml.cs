@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Windows;
+using System.Windows.Markup;
 
 namespace VersusApp
 {
@@ -15,6 +17,10 @@ namespace VersusApp
         protected override void OnStartup(StartupEventArgs e)
         {
             base.OnStartup(e);
+            // Bindings convert numbers in the user's culture, as the validation rules and the
+            // currency format read them (WPF's own default is en-US).
+            FrameworkElement.LanguageProperty.OverrideMetadata(typeof(FrameworkElement),
+                new FrameworkPropertyMetadata(XmlLanguage.GetLanguage(CultureInfo.CurrentCulture.IetfLanguageTag)));
             new Bootstrapper().Run();
         }
     }

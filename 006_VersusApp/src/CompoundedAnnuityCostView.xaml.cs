@@ -86,6 +86,8 @@ namespace VersusApp
             // apply and is greyed out.
             InstallmentCountNumericUpDown.IsEnabled = false;
             InstallmentCountNumericUpDown.Foreground = new SolidColorBrush(Color.FromRgb(200, 200, 200));
+            // A continuous cost needs no count, so the count's error does not hold it back.
+            ValidationManager.ForgetObject(InstallmentCountNumericUpDown);
             
             if(this.DataContext != null && this.DataContext is EditCostViewModel)
             {
@@ -111,6 +113,7 @@ namespace VersusApp
             // A set number of payments needs the installment count, so it becomes editable.
             InstallmentCountNumericUpDown.IsEnabled = true;
             InstallmentCountNumericUpDown.Foreground = new SolidColorBrush(Color.FromRgb(85, 80, 85));
+            ValidationManager.ObserveObject(InstallmentCountNumericUpDown);
             
             if (this.DataContext != null && this.DataContext is EditCostViewModel)
             {

@@ -74,6 +74,8 @@ namespace VersusApp
         {
             InstallmentCountNumericUpDown.IsEnabled = false;
             InstallmentCountNumericUpDown.Foreground = new SolidColorBrush(Color.FromRgb(200, 200, 200));
+            // A continuous cost needs no count, so the count's error does not hold it back.
+            ValidationManager.ForgetObject(InstallmentCountNumericUpDown);
             if (DataContext != null && DataContext is EditCostViewModel)
             {
                 EditCostViewModel model = DataContext as EditCostViewModel;
@@ -88,6 +90,7 @@ namespace VersusApp
         {
             InstallmentCountNumericUpDown.IsEnabled = true;
             InstallmentCountNumericUpDown.Foreground = new SolidColorBrush(Color.FromRgb(85, 80, 85));
+            ValidationManager.ObserveObject(InstallmentCountNumericUpDown);
             if (DataContext != null && DataContext is EditCostViewModel)
             {
                 EditCostViewModel model = DataContext as EditCostViewModel;

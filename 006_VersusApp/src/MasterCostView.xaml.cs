@@ -263,8 +263,8 @@ namespace VersusApp
             }
         }
         /// <summary>
-        /// The .Value reads assume that passing validation means every input the cost type needs is
-        /// filled. A null there throws InvalidOperationException.
+        /// The .Value reads rely on validation: every field the cost type needs is in error while it
+        /// is empty. The count may be empty for a continuous cost, whose stream ignores it.
         /// </summary>
         private void SetupCostVisualizer()
         {
@@ -297,7 +297,7 @@ namespace VersusApp
                          StartYear = editCost.StartYear.Value
                          , InstallmentValue = editCost.InstallmentValue.Value
                          , Continuous = editCost.Continuous.Value
-                         , InstallmentCount = editCost.InstallmentCount.Value
+                         , InstallmentCount = editCost.InstallmentCount.GetValueOrDefault()
                          , Interval = editCost.Interval.Value
                      };
                     viewModel = new CostVisualizerViewModel(_streamer
@@ -313,7 +313,7 @@ namespace VersusApp
                          StartYear = editCost.StartYear.Value
                          , InstallmentValue = editCost.InstallmentValue.Value
                          , Continuous = editCost.Continuous.Value
-                         , InstallmentCount = editCost.InstallmentCount.Value
+                         , InstallmentCount = editCost.InstallmentCount.GetValueOrDefault()
                          , Interval = editCost.Interval.Value
                          , Rate = editCost.RateOverInflation.Value
                      };
@@ -330,7 +330,7 @@ namespace VersusApp
                          StartYear = editCost.StartYear.Value
                          , InstallmentValue = editCost.InstallmentValue.Value
                          , Continuous = editCost.Continuous.Value
-                         , InstallmentCount = editCost.InstallmentCount.Value
+                         , InstallmentCount = editCost.InstallmentCount.GetValueOrDefault()
                          , Interval = editCost.Interval.Value
                          , Rate = editCost.RateOverInflation.Value
                      };

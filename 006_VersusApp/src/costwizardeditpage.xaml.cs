@@ -70,6 +70,12 @@ namespace VersusApp
             // caller through the shared item objects.
             _editCostViewModels = input.ToList();
             ViewModel = MakeViewModel(_editCostViewModels);
+            // Re-entered while shown (Previous on a lone cost): Loaded does not fire again, so the
+            // new editors are made now and collected before they load.
+            if (IsLoaded) {
+                UpdateLayout();
+                CostWizardEditPage_Loaded(this, null);
+            }
 			// Commit starts disabled. The Loaded handler recomputes it from the editors'
 			// validation state.
 			return new NavigationalPossibilities { 

@@ -264,7 +264,8 @@ namespace Versus.Infrastructure
         {
             // Each .Value below throws InvalidOperationException if the field is still null. A
             // once-off cost needs only InstallmentValue and StartYear. Constant annuities also
-            // need Interval, Continuous and InstallmentCount, and linear and compounded ones need
+            // need Interval and Continuous, and InstallmentCount unless continuous (an empty count
+            // is 0, which a continuous stream ignores); linear and compounded ones need
             // RateOverInflation too.
             Cost cost = new Cost();
             cost.Name = this.Name;
@@ -286,14 +287,14 @@ namespace Versus.Infrastructure
                 ooa.Interval = this.Interval.Value;
                 ooa.Continuous = this.Continuous.Value;
                 ooa.StartYear = this.StartYear.Value;
-                ooa.InstallmentCount = this.InstallmentCount.Value;
+                ooa.InstallmentCount = this.InstallmentCount.GetValueOrDefault();
                 cost.CostStreamer = ooa;
             }
             else if (CostType == CostType.LinearAnnuity)
             {
                 LinearAnnuityCostStream ooa = new LinearAnnuityCostStream();
                 ooa.Continuous = this.Continuous.Value;
-                ooa.InstallmentCount = this.InstallmentCount.Value;
+                ooa.InstallmentCount = this.InstallmentCount.GetValueOrDefault();
                 ooa.InstallmentValue = this.InstallmentValue.Value;
                 ooa.Interval = this.Interval.Value;
                 ooa.Rate = this.RateOverInflation.Value;
@@ -304,7 +305,7 @@ namespace Versus.Infrastructure
             {
                 CompoundedAnnuityCostStream ooa = new CompoundedAnnuityCostStream();
                 ooa.Continuous = this.Continuous.Value;
-                ooa.InstallmentCount = this.InstallmentCount.Value;
+                ooa.InstallmentCount = this.InstallmentCount.GetValueOrDefault();
                 ooa.InstallmentValue = this.InstallmentValue.Value;
                 ooa.Interval = this.Interval.Value;
                 ooa.Rate = this.RateOverInflation.Value;

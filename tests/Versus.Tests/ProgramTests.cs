@@ -13,38 +13,60 @@ namespace Versus.Tests
 	/// </summary>
 	public class ProgramTests
 	{
+		private readonly VersusRepository _repository = new VersusRepository();
+		private readonly Alternative _alternative = new Alternative { DiscountRate = new DiscountRate(0.05) };
+		private readonly CostCategory _category = new CostCategory();
+		private readonly CostCaboodleService _caboodles = new CostCaboodleService();
+		private readonly CostUpdateManager _manager;
+
+		public ProgramTests()
+		{
+			_repository.SetProject(new Project());
+			_repository.SetStudyPeriod(new StudyPeriod(10, TimePeriod.Year));
+			_repository.SetBudget(new Budget());
+			_manager = new CostUpdateManager(new VersusRepositoryEventified(_repository, new EventAggregator()), _caboodles);
+		}
+
 		[Fact]
 		public void ACostIsAddedEditedAndDeletedWithItsCaboodle()
 		{
-			var repository = new VersusRepository();
-			repository.SetProject(new Project());
-			repository.SetStudyPeriod(new StudyPeriod(10, TimePeriod.Year));
-			repository.SetBudget(new Budget());
-			var alternative = new Alternative { DiscountRate = new DiscountRate(0.05) };
-			var category = new CostCategory();
-			var caboodles = new CostCaboodleService();
-			var manager = new CostUpdateManager(new VersusRepositoryEventified(repository, new EventAggregator()), caboodles);
-
-			var newCost = new CostTypeEditCostViewModel(repository.Project.StudyPeriod, alternative.DiscountRate, alternative, category, CostType.OnceOff);
+			var newCost = new CostTypeEditCostViewModel(_repository.Project.StudyPeriod, _alternative.DiscountRate, _alternative, _category, CostType.OnceOff);
 			newCost.EditCostViewModelDual.Current.Name = "Tak";
 			newCost.EditCostViewModelDual.Current.StartYear = 2;
 			newCost.EditCostViewModelDual.Current.InstallmentValue = 1000;
-			manager.Add(new[] { newCost });
+			_manager.Add(new[] { newCost });
 
-			Cost cost = repository.Budget.GetCosts(category, alternative).Single();
+			Cost cost = _repository.Budget.GetCosts(_category, _alternative).Single();
 			Assert.Equal("Tak", cost.Name);
 			Assert.Equal(1000m, ((OnceOffCostStreamer)cost.CostStreamer).InstallmentValue);
-			CostCaboodle caboodle = caboodles.GetCaboodle(cost);
+			CostCaboodle caboodle = _caboodles.GetCaboodle(cost);
 			Assert.NotNull(caboodle);
 
-			var edit = new ExistingCostEditCostViewModel(repository.Project.StudyPeriod, alternative.DiscountRate, alternative, category, cost);
+			var edit = new ExistingCostEditCostViewModel(_repository.Project.StudyPeriod, _alternative.DiscountRate, _alternative, _category, cost);
 			edit.EditCostViewModelDual.Current.InstallmentValue = 1500;
-			manager.Update(caboodle, new[] { edit });
-			Assert.Equal(1500m, ((OnceOffCostStreamer)repository.Budget.GetCosts(category, alternative).Single().CostStreamer).InstallmentValue);
+			_manager.Update(caboodle, new[] { edit });
+			Assert.Equal(1500m, ((OnceOffCostStreamer)_repository.Budget.GetCosts(_category, _alternative).Single().CostStreamer).InstallmentValue);
 
-			manager.Delete(repository.Budget.GetBudgetItem(cost));
-			Assert.Empty(repository.Budget.BudgetItems);
+			_manager.Delete(_repository.Budget.GetBudgetItem(cost));
+			Assert.Empty(_repository.Budget.BudgetItems);
 			Assert.Empty(caboodle.CostCaboodleEntries);
+		}
+
+		[Fact]
+		public void AContinuousAnnuityIsSavedWithAnEmptyCountAndRunsThroughTheStudyPeriod()
+		{
+			// As the constant annuity view leaves it: continuous, the count field disabled and empty.
+			var newCost = new CostTypeEditCostViewModel(_repository.Project.StudyPeriod, _alternative.DiscountRate, _alternative, _category, CostType.ConstantAnnuity);
+			EditCostViewModel fields = newCost.EditCostViewModelDual.Current;
+			fields.StartYear = 0;
+			fields.InstallmentValue = 100;
+			fields.Interval = 1;
+			fields.Continuous = true;
+			_manager.Add(new[] { newCost });
+
+			ICostStreamer stream = _repository.Budget.GetCosts(_category, _alternative).Single().CostStreamer;
+			Assert.Equal(Enumerable.Range(0, 11), stream.GetStream(_repository.Project.StudyPeriod).Select(e => e.Year));
+			Assert.Equal(100m * 11, new NetPresentValueService(_repository).GetNPV(stream, new DiscountRate(0)));
 		}
 	}
 }

@@ -32,6 +32,7 @@ namespace Versus.Modules.CostMatrix.Matrix
         private List<Color> _alternativeColors;
         private IGraphicalUserInterfaceService _guiService;
         private SparklineType _sparklineType;
+        private IBaselineAlternativeService _baselineAlternativeService;
         public MatrixPresenter(IUnityContainer container, IMatrixView view, VersusRepository versusRepository, INetPresentValueService netPresentValueService,
             ICurrencyFormatterService currencyFormatter, IBaselineAlternativeService baselineAlternativeService, IEventAggregator eventAggregator, VersusCommandsProxy proxy)
         {
@@ -40,6 +41,7 @@ namespace Versus.Modules.CostMatrix.Matrix
             _currencyFormatter = currencyFormatter;
             _repository = versusRepository;
             _netPresentValueService = netPresentValueService;
+            _baselineAlternativeService = baselineAlternativeService;
             // Resolved from the container instead of injected. This must happen before the
             // handlers below capture guiService.
             IGraphicalUserInterfaceService guiService = _container.Resolve<IGraphicalUserInterfaceService>();
@@ -225,6 +227,9 @@ namespace Versus.Modules.CostMatrix.Matrix
         private void OnAlternativeNetPresentValueChanged(Alternative alternative)
         {
             View.ViewModel.OnAlternativeNetPresentValueChanged(alternative);
+            // The other columns show their differences from the baseline, so they follow it.
+            if (alternative == _baselineAlternativeService.BaselineAlternative)
+                OnBaselineAlternativeChanged(alternative);
         }
         private void OnCostCategoryNetPresentValueChanged(CostCategoryNetPresentValueChangedEventArgs args)
         {
