@@ -368,6 +368,7 @@ namespace VersusApp
 					// reaches the branch of the save command that opens the Save As dialog, not a
 					// silent overwrite of the old file.
 					ICurrentSessionService currentSessionService = Container.Resolve<ICurrentSessionService>();
+					string fileName = currentSessionService.CurrentFileName;
 					currentSessionService.CurrentFileName = null;
 
 					IGraphicalUserInterfaceService graphicalUserInterfaceService = Container.Resolve<IGraphicalUserInterfaceService>();
@@ -388,6 +389,8 @@ namespace VersusApp
 							case MessageBoxResult.No:
 								break;
 							default:
+								// Cancel leaves the project as it was, its file included.
+								currentSessionService.CurrentFileName = fileName;
 								return;
 						}
 					}
@@ -454,6 +457,9 @@ namespace VersusApp
 			    projectWizard.OkClicked += delegate
 			    {
 					popupWindow.Close();
+					// The new project keeps no cost groups of the one before it (its budget starts
+					// empty in ProjectViewModel.Ok).
+					Container.Resolve<ICostCaboodleService>().Clear();
 					IEventAggregator eventAggregator = Container.Resolve<IEventAggregator>();
 					eventAggregator.GetEvent<LoadedEvent>().Publish(null);
 			        Container.Resolve<IGraphicalUserInterfaceService>().ActiveView = ActiveView.EditPage;
@@ -972,6 +978,8 @@ namespace VersusApp
 				          {
 				              // Entries are cleared only after the user confirms with Yes.
 				              mostRecentlyUsedService.Entries.Clear();
+				              // The start page's list is bound to this plain list: its view is told to read it again.
+				              System.Windows.Data.CollectionViewSource.GetDefaultView(mostRecentlyUsedService.Entries).Refresh();
 				          }
 				     }
 				 },

@@ -187,6 +187,8 @@ namespace VersusApp
             var project = new Project(Guid.NewGuid());
 
             _repository.SetProject(project);
+            // A new project starts with an empty budget, as an opened file starts with its own.
+            _repository.SetBudget(new Budget(Guid.NewGuid()));
             project.Name = Name;
             project.Description = Description;
 

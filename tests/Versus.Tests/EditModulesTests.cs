@@ -96,16 +96,25 @@ namespace Versus.Tests
 		}
 
 		[Fact]
-		public void ANewProjectKeepsWhatTheUserEnteredAndThePanelLeaves()
+		public void ANewProjectFromThePanelKeepsWhatTheUserEnteredStartsEmptyAndIsShown()
 		{
 			var container = new UnityContainer();
 			var regionManager = new RegionManager(new RegionAdapterMappings());
 			var leftRegion = new SingleActiveRegion();
 			regionManager.Regions.Add("LeftRegion", leftRegion);
 			container.RegisterInstance<IRegionManager>(regionManager);
+			var caboodles = new CostCaboodleService();
+			caboodles.Add(new CostCaboodle(null, new CostCaboodleEntry[0]));
+			container.RegisterInstance<ICostCaboodleService>(caboodles);
+			var session = new CurrentSessionService { CurrentFileName = "gammel.xml" };
+			container.RegisterInstance<ICurrentSessionService>(session);
+			_repository.AddBudgetItem(new BudgetItem(new Alternative(), _walls, new Cost()));
+			var events = new EventAggregator();
+			bool loaded = false;
+			events.GetEvent<LoadedEvent>().Subscribe(file => loaded = true);
 			var tree = new object();
 			leftRegion.Add(tree);
-			var presenter = new NewProjectPresenter(new NewProjectView(), _repository, new EventAggregator(), container);
+			var presenter = new NewProjectPresenter(new NewProjectView(), _repository, events, container);
 			presenter.AddView();
 
 			var model = presenter.View.ViewModel;
@@ -123,6 +132,10 @@ namespace Versus.Tests
 			Assert.Equal(40, project.StudyPeriod.PeriodCount);
 			Assert.Equal(0.04, project.DiscountRate.Rate);
 			Assert.Equal(model.Alternatives, project.Alternatives);
+			Assert.Empty(_repository.Budget.BudgetItems);
+			Assert.Empty(caboodles.CostCaboodles);
+			Assert.True(loaded);
+			Assert.Null(session.CurrentFileName);
 			Assert.Equal(new[] { tree }, leftRegion.Views);
 			Assert.Equal(new[] { tree }, leftRegion.ActiveViews);
 		}

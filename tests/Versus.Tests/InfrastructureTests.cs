@@ -82,6 +82,22 @@ namespace Versus.Tests
 		}
 
 		[Fact]
+		public void EditingTheProjectsRateMovesEachAlternativesRateAndNetPresentValue()
+		{
+			// As the project form's OK does with a rate edited from 5 % to 10 %.
+			var offRate = new Alternative { DiscountRate = new DiscountRate(0.07) };
+			_eventified.AddAlternative(offRate);
+			_eventified.SetDiscountRateOnAlternative(new DiscountRate(0.05), _alternative);
+			_eventified.AddBudgetItem(new BudgetItem(_alternative, _walls, new Cost { CostStreamer = new OnceOffCostStreamer(2, 1210) }));
+
+			_eventified.SetDiscountRateAndTransalteAlternativeDiscountRates(new DiscountRate(0.10));
+
+			Assert.Equal(0.10, _repository.Project.DiscountRate.Rate);
+			Assert.Equal(0.12, offRate.DiscountRate.Rate, 10);
+			Assert.Equal(1000m, Math.Round(new NetPresentValueService(_repository).GetNPV(_alternative, _alternative.DiscountRate), 4));
+		}
+
+		[Fact]
 		public void AlternativesAreAddedAndRemovedWithTheirEvents()
 		{
 			var published = new List<string>();

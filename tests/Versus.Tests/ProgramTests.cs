@@ -1,15 +1,20 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
 using Microsoft.Practices.Composite.Events;
 using Versus.Infrastructure;
 using Versus.Infrastructure.Models;
 using Versus.Infrastructure.Services;
+using VersusApp;
 using Xunit;
 
 namespace Versus.Tests
 {
 	/// <summary>
-	/// What the program (006) does with costs: added, edited and deleted as the cost wizard hands
-	/// them on.
+	/// What the program (006) does with projects and costs: a new project, and costs added, edited
+	/// and deleted as the cost wizard hands them on.
 	/// </summary>
 	public class ProgramTests
 	{
@@ -25,6 +30,46 @@ namespace Versus.Tests
 			_repository.SetStudyPeriod(new StudyPeriod(10, TimePeriod.Year));
 			_repository.SetBudget(new Budget());
 			_manager = new CostUpdateManager(new VersusRepositoryEventified(_repository, new EventAggregator()), _caboodles);
+		}
+
+		/// <summary>
+		/// Writes the project, its alternatives and budget as the file saver does and reads them back
+		/// as the loader does (their GUI and format services need WPF, which Mono lacks).
+		/// </summary>
+		private void SaveAndOpenAgain()
+		{
+			Assembly infrastructure = typeof(VersusRepository).Assembly;
+			object saver = Activator.CreateInstance(infrastructure.GetType("Versus.Infrastructure.VersusXmlFileSaver_version_1_0"), true);
+			object loader = Activator.CreateInstance(infrastructure.GetType("Versus.Infrastructure.VersusXmlFileLoader_version_1_0"), true);
+			Func<object, string, object[], object> call = (target, name, arguments) =>
+				target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, arguments);
+			string file = Path.GetTempFileName();
+			new XDocument(new XElement("Versus",
+				call(saver, "WriteProject", new object[] { _repository.Project }),
+				call(saver, "WriteAlternatives", new object[] { _repository.Project.Alternatives }),
+				call(saver, "WriteBudget", new object[] { _repository.Budget }))).Save(file);
+			call(loader, "LoadProject", new object[] { file, _repository });
+			call(loader, "LoadAlternativesExtended", new object[] { file, _repository });
+			call(loader, "LoadBudget", new object[] { file, _repository, _repository.Project, _repository.CostBreakdownStructure });
+			File.Delete(file);
+		}
+
+		[Fact]
+		public void ANewProjectAfterOneWithCostsStartsWithAnEmptyBudgetAndItsFileOpensAgain()
+		{
+			_repository.SetCostBreakdownStructure(new CostBreakdownStructure("NS3454"));
+			_repository.AddMainCostCategory(_category);
+			_repository.AddAlternative(_alternative);
+			_repository.AddBudgetItem(new BudgetItem(_alternative, _category, new Cost { CostStreamer = new OnceOffCostStreamer(0, 100) }));
+
+			var newProject = new ProjectViewModel(_repository);
+			newProject.Name = "Skole";
+			newProject.OkCommand.Execute(null);
+			SaveAndOpenAgain();
+
+			Assert.Equal("Skole", _repository.Project.Name);
+			Assert.Equal(3, _repository.Project.Alternatives.Count());
+			Assert.Empty(_repository.Budget.BudgetItems);
 		}
 
 		[Fact]

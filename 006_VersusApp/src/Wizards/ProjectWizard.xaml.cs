@@ -61,7 +61,8 @@ namespace Versus.Infrastructure.Wizards.ProjectWizard
             Project project = repository.Project;
             project.Name = _viewModel.Name;
             project.Description = _viewModel.Description;
-            repository.SetDiscountRate(new DiscountRate(double.Parse(_viewModel.DiscountRate, NumberFormatInfo.InvariantInfo) / 100));
+            // Each alternative's rate moves with the project's, since every net present value uses it.
+            repository.SetDiscountRateAndTransalteAlternativeDiscountRates(new DiscountRate(double.Parse(_viewModel.DiscountRate, NumberFormatInfo.InvariantInfo) / 100));
             repository.SetStudyPeriod(new StudyPeriod(int.Parse(_viewModel.PeriodCount.Trim()), _viewModel.PeriodType));
             eventAggregator.GetEvent<PostProjectNameChangedEvent>().Publish(project.Name);
             eventAggregator.GetEvent<PostProjectDescriptionChangedEvent>().Publish(project.Description);

@@ -5,7 +5,10 @@ using Microsoft.Practices.Composite.Regions;
 using Microsoft.Practices.Composite.Wpf.Commands;
 using Unity;
 using Versus.Infrastructure;
+using Versus.Infrastructure.Commands;
+using Versus.Infrastructure.Events;
 using Versus.Infrastructure.Models;
+using Versus.Infrastructure.Services;
 using System.Linq;
 
 namespace Versus.Modules.NewProjectModule.NewProject
@@ -42,10 +45,19 @@ namespace Versus.Modules.NewProjectModule.NewProject
                                           repository.SetDiscountRate(new DiscountRate {Rate = model.DiscountRate});
                                           foreach (Alternative alternative in model.Alternatives)
                                               repository.AddAlternative(alternative);
+                                          // It starts with an empty budget and no cost groups.
+                                          repository.SetBudget(new Budget(Guid.NewGuid()));
+                                          _container.Resolve<ICostCaboodleService>().Clear();
 
                                           // The view is removed only after all the settings are
                                           // stored.
                                           RemoveView();
+
+                                          // Shown as the new command shows a new project: loaded,
+                                          // without a file yet, on the edit page.
+                                          _eventAggregator.GetEvent<LoadedEvent>().Publish(null);
+                                          _container.Resolve<ICurrentSessionService>().CurrentFileName = null;
+                                          new VersusCommandsProxy().ActivateEditPageCommand.Execute(null);
                                       }
             };
 
