@@ -26,9 +26,11 @@ namespace Zenvoria.MaintenanceCost.Gui
 		/// <summary>
 		/// Private, so callers open the dialog through EditMaintenanceCostWindow.
 		/// </summary>
-		private MaintenanceCostWindow(CostLookup lookup, MroCost maintenanceCost)
+		private MaintenanceCostWindow(CostLookup lookup, MroCost maintenanceCost, bool useNewNS3454)
 		{
 			InitializeComponent();
+			// The corrections offered follow the NS 3454 edition of the cost key.
+			_detailControl.UseNewNS3454 = useNewNS3454;
 
 			Lookup = lookup;
 			MaintenanceCost = maintenanceCost;
@@ -54,10 +56,10 @@ namespace Zenvoria.MaintenanceCost.Gui
 		/// <summary>
 		/// Returns the same object that was passed in when closed with OK, otherwise null.
 		/// </summary>
-		public static MroCost EditMaintenanceCostWindow(Window parentWindow, CostLookup lookup, MroCost maintenanceCost)
+		public static MroCost EditMaintenanceCostWindow(Window parentWindow, CostLookup lookup, MroCost maintenanceCost, bool useNewNS3454)
 		{
 			MaintenanceCostWindow window = null;
-			window = new MaintenanceCostWindow(lookup, maintenanceCost);
+			window = new MaintenanceCostWindow(lookup, maintenanceCost, useNewNS3454);
 			window.Owner = parentWindow;
 
 			if (window.ShowDialog() == true)

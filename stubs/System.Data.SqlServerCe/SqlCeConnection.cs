@@ -1,6 +1,6 @@
 // Stand-in for SqlCeConnection of Microsoft SQL Server Compact, a database engine that can't be
-// had here. It keeps its connection string and refuses to open, so every query fails with a
-// plain message instead of reaching a database.
+// had here (nor can the database files it would open). It behaves as an empty database: it opens,
+// and every command it makes runs and returns no rows (SqlCeCommand).
 using System.Data;
 using System.Data.Common;
 
@@ -30,18 +30,21 @@ namespace System.Data.SqlServerCe
             get { return string.Empty; }
         }
 
+        private ConnectionState _state = ConnectionState.Closed;
+
         public override ConnectionState State
         {
-            get { return ConnectionState.Closed; }
+            get { return _state; }
         }
 
         public override void Open()
         {
-            throw new NotSupportedException("SQL Server Compact is not available, so " + DataSource + " cannot be opened.");
+            _state = ConnectionState.Open;
         }
 
         public override void Close()
         {
+            _state = ConnectionState.Closed;
         }
 
         public override void ChangeDatabase(string databaseName)
@@ -56,7 +59,7 @@ namespace System.Data.SqlServerCe
 
         protected override DbCommand CreateDbCommand()
         {
-            throw new NotSupportedException();
+            return new SqlCeCommand { Connection = this };
         }
     }
 }

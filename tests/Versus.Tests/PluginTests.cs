@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization;
 using Versus.Extensibility;
 using Versus.Infrastructure.Models;
 using Versus.Plugins.FdvPlugin;
@@ -73,6 +72,17 @@ namespace Versus.Tests
 		}
 
 		[Fact]
+		public void TheFdvModelOpensTheCostDatabaseWhichHereIsEmpty()
+		{
+			// What the FDV panel asks for when it loads, on the SQL Server Compact stand-in.
+			var lookup = new FdvPluginModel().CostLookup;
+
+			Assert.Empty(lookup.GetBuildingTypes());
+			Assert.Empty(lookup.GetDefaultAccounts(true));
+			Assert.Empty(lookup.GetDefaultAccounts(false));
+		}
+
+		[Fact]
 		public void FdvCostsAreClassifiedYearlyCostsForEachEdition()
 		{
 			Account account;
@@ -80,10 +90,7 @@ namespace Versus.Tests
 			var cost = MaintenanceCostTests.AddCost(buildingCost, account, 1, 32, 1, 2, 3);
 			cost.DisplayName = "Sum areal";
 			cost.IsChecked = true;
-			// The model's constructor opens the FDV database, which is not here.
-			var model = (FdvPluginModel)FormatterServices.GetUninitializedObject(typeof(FdvPluginModel));
-			model.UseStandardAsCostDescription = true;
-			model.UseNewNS3454 = true;
+			var model = new FdvPluginModel();
 			CallInternal(model, "CostsChanged", buildingCost.CheckedCosts.OfType<Zenvoria.MaintenanceCost.Cost>());
 			typeof(FdvPluginModel).GetProperty("BuildingCost", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(model, buildingCost, null);
 
