@@ -18,7 +18,7 @@ namespace Versus.Tests
 	/// </summary>
 	public class PluginTests
 	{
-		private static object CallInternal(object target, string name, params object[] arguments)
+		internal static object CallInternal(object target, string name, params object[] arguments)
 		{
 			return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, arguments);
 		}

@@ -41,16 +41,14 @@ namespace Versus.Tests
 			Assembly infrastructure = typeof(VersusRepository).Assembly;
 			object saver = Activator.CreateInstance(infrastructure.GetType("Versus.Infrastructure.VersusXmlFileSaver_version_1_0"), true);
 			object loader = Activator.CreateInstance(infrastructure.GetType("Versus.Infrastructure.VersusXmlFileLoader_version_1_0"), true);
-			Func<object, string, object[], object> call = (target, name, arguments) =>
-				target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, arguments);
 			string file = Path.GetTempFileName();
 			new XDocument(new XElement("Versus",
-				call(saver, "WriteProject", new object[] { _repository.Project }),
-				call(saver, "WriteAlternatives", new object[] { _repository.Project.Alternatives }),
-				call(saver, "WriteBudget", new object[] { _repository.Budget }))).Save(file);
-			call(loader, "LoadProject", new object[] { file, _repository });
-			call(loader, "LoadAlternativesExtended", new object[] { file, _repository });
-			call(loader, "LoadBudget", new object[] { file, _repository, _repository.Project, _repository.CostBreakdownStructure });
+				PluginTests.CallInternal(saver, "WriteProject", _repository.Project),
+				PluginTests.CallInternal(saver, "WriteAlternatives", _repository.Project.Alternatives),
+				PluginTests.CallInternal(saver, "WriteBudget", _repository.Budget))).Save(file);
+			PluginTests.CallInternal(loader, "LoadProject", file, _repository);
+			PluginTests.CallInternal(loader, "LoadAlternativesExtended", file, _repository);
+			PluginTests.CallInternal(loader, "LoadBudget", file, _repository, _repository.Project, _repository.CostBreakdownStructure);
 			File.Delete(file);
 		}
 
