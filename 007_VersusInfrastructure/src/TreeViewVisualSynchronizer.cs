@@ -40,8 +40,8 @@ namespace Versus.Infrastructure
     /// <summary>
     /// Tells where the shown rows of a tree view are, so that other views can line up with them.
     /// Each row's view model is turned into the item it shows with the selector. SyncInfoAvailable
-    /// is raised, while the tree is shown, when the rows move (expand, collapse, scroll, resize)
-    /// and on ForceRefresh.
+    /// is raised, while the tree is shown, when the rows move (expand, collapse, scroll, resize),
+    /// when the tree is shown again and on ForceRefresh.
     /// </summary>
     public class TreeViewVisualSynchronizer<TViewModel, TItem>
     {
@@ -69,8 +69,12 @@ namespace Versus.Infrastructure
         private void Refresh(bool force)
         {
             // A tree that is not in the window (another page shown) has nothing to line up with.
+            // It forgets its layout, so it publishes again once it is shown.
             if (!_tree.IsVisible)
+            {
+                _last.Clear();
                 return;
+            }
             var infos = new List<TreeViewVisualSyncInfo<TItem>>();
             Collect(_tree, infos);
             bool changed = infos.Count != _last.Count || infos.Where((info, i) =>

@@ -132,6 +132,7 @@ namespace Versus.Tests
 			Assert.Equal(40, project.StudyPeriod.PeriodCount);
 			Assert.Equal(0.04, project.DiscountRate.Rate);
 			Assert.Equal(model.Alternatives, project.Alternatives);
+			Assert.Equal(0.04, project.Alternatives.Single().DiscountRate.Rate);
 			Assert.Empty(_repository.Budget.BudgetItems);
 			Assert.Empty(caboodles.CostCaboodles);
 			Assert.True(loaded);

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Shapes;
+using System.Windows.Threading;
 using Microsoft.Practices.Composite;
 using License;
 using Versus.Infrastructure;
@@ -41,6 +42,12 @@ namespace Versus.Modules.CostMatrix.Matrix
         public MatrixView()
         {
             InitializeComponent();
+            // Once shown and laid out, the columns line up with the tree's last layout.
+            IsVisibleChanged += (sender, e) => Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
+            {
+                if (IsVisible && _cachedSyncInfo != null)
+                    UpdateCostLayout(_cachedSyncInfo);
+            }));
         }
         #endregion
 
@@ -126,6 +133,10 @@ namespace Versus.Modules.CostMatrix.Matrix
         public void UpdateCostLayout(CbsTreeViewVisualSyncInfo syncInfo)
         {
             _cachedSyncInfo = syncInfo;
+            // A matrix that is not in the window (another page shown) cannot line up with the tree;
+            // it keeps the layout for when it is shown.
+            if (!IsVisible)
+                return;
             ViewModel.AlternativeViews.ForEach(view => view.UpdateCostLayout(syncInfo));
             UpdateSelector();
         }

@@ -43,8 +43,12 @@ namespace Versus.Modules.NewProjectModule.NewProject
                                           repository.SetProject(new Project(Guid.NewGuid()) { Name = model.Name, Description = model.Description });
                                           repository.SetStudyPeriod(new StudyPeriod {Period = model.StudyPeriodType, PeriodCount = model.StudyPeriodCount});
                                           repository.SetDiscountRate(new DiscountRate {Rate = model.DiscountRate});
+                                          // Each alternative is discounted at the project's rate.
                                           foreach (Alternative alternative in model.Alternatives)
+                                          {
                                               repository.AddAlternative(alternative);
+                                              repository.SetDiscountRateOnAlternative(repository.Project.DiscountRate, alternative);
+                                          }
                                           // It starts with an empty budget and no cost groups.
                                           repository.SetBudget(new Budget(Guid.NewGuid()));
                                           _container.Resolve<ICostCaboodleService>().Clear();
