@@ -36,8 +36,8 @@ namespace Zenvoria.MaintenanceCost
         
         public int GetHashCode(BuildingDetail obj)
         {
-            // The hash uses only the lowercased Description.
-            return obj.Description.ToLower().GetHashCode();
+            // Equality may rest on the ID alone or on the fields alone, so every record shares one hash.
+            return 0;
         }
 
         #endregion
