@@ -102,7 +102,7 @@ namespace Zenvoria.MaintenanceCost.Gui {
             // Detached so the programmatic selection below does not run the handler, which would
             // fetch a new BuildingCost and loop back here.
             _buildingTypeComboBox.SelectionChanged -= _buildingTypeComboBox_SelectionChanged;
-            if (BuildingTypes != null) {
+            if (BuildingTypes != null && BuildingCost != null) {
                 // Yields null when no building type matches. It throws if two share the same code.
                 SelectedBuilding = BuildingTypes.SingleOrDefault(b => b.NS3457Code == BuildingCost.BuildingType.ToString());
             }
