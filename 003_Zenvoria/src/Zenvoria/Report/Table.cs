@@ -312,10 +312,10 @@ namespace Zenvoria.Report
             renderTable.SplitHorzBehavior = SplitBehaviorEnum.Never;
             renderTable.SplitVertBehavior = SplitBehaviorEnum.SplitIfNeeded;
             // Width precedence: an explicit Width wins, then a position-adjusted width, then the
-            // page width. Example: page 190, PosX 30, left margin 10 gives 190 + 30 - 10 = 210 mm.
+            // page width. Example: page 190, PosX 30, left margin 10 gives 190 - 30 + 10 = 170 mm.
             _tableFixedWidth = _pageWriteWidth;
             if (_posX > 0)
-                _tableFixedWidth = _pageWriteWidth + _posX - _pageLeftMargin;
+                _tableFixedWidth = _pageWriteWidth - _posX + _pageLeftMargin;
             if (_width > 0)
                 _tableFixedWidth = _width;
             // CompressCode picks the line spacing in percent: 0 gives 90, 1 gives 95, 2 gives 100,
@@ -593,9 +593,9 @@ namespace Zenvoria.Report
                             renderTable.Cells[rowCount, cellCount].Style.BackColor = cell.ColDefinition.BackColor;
                         }
                     }
-                    // colNumber stays 0, so column widths are only set while the first output row
-                    // is being rendered.
-                    if (rowCount == colNumber)
+                    // colNumber stays 0, so column widths are only set while the first row is
+                    // being rendered.
+                    if (rowCount - (_rows[0].AddSpaceBefore > 0 ? 1 : 0) == colNumber)
                     {
                         width = cell.ColDefinition.Width;
                         if (width > 0)
