@@ -60,7 +60,7 @@ namespace WPF
 
             //loop through the aggregate functions and execute them against each item and summarise them into collection (one for each function)
             AggregateResults = new List<decimal?>();
-            var functions = aggregateFunctions as Func<object, decimal?>[] ?? aggregateFunctions.ToArray();
+            var functions = aggregateFunctions as Func<object, decimal?>[] ?? (aggregateFunctions != null ? aggregateFunctions.ToArray() : null);
             if (aggregateFunctions != null && functions.Any())
             {
                 foreach (var function in functions)
