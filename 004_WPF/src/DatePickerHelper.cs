@@ -21,12 +21,12 @@ namespace WPF
             };
 
             bool selected = false;
-            // The initial date is set before the handler is attached, so the preselected date
-            // (today when start is null) does not close the dialog.
+            // The initial date (today when start is null) is only displayed, not selected, so
+            // picking it still raises the selection event and closes the dialog.
             Calendar selector = new Calendar()
             {
                 FirstDayOfWeek = DayOfWeek.Monday,
-                SelectedDate = start ?? DateTime.Today,
+                DisplayDate = start ?? DateTime.Today,
                 SelectionMode = CalendarSelectionMode.SingleDate,
             };
             dialog.Content = selector;
