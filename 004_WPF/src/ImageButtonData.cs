@@ -66,6 +66,8 @@ namespace WPF
             {
                 _Image = value;
                 PropertyChanged(this, new PropertyChangedEventArgs("Image"));
+                PropertyChanged(this, new PropertyChangedEventArgs("DisabledImage"));
+                PropertyChanged(this, new PropertyChangedEventArgs("HoverImage"));
             }
         }
 
