@@ -136,6 +136,9 @@ namespace WPF
             if (OverrideCultureInfo == null)
                 OverrideCultureInfo = System.Globalization.CultureInfo.CurrentCulture;
 
+            // Copies the current settings into the rule, since they may be set after the type.
+            UpdateValidationRule(NumberType, _validationRule);
+
             // Dette henter ut og setter riktig Binding for aktuelt "mål", pga. datagrid som returnerer DataGridTextBox som Target
             var myTextBoxStringProperty = System.ComponentModel.DependencyPropertyDescriptor.FromName("Text", typeof(TextBox), typeof(TextBox));
             if (myTextBoxStringProperty != null && myTextBoxStringProperty.DependencyProperty != null)
