@@ -100,7 +100,11 @@ namespace WPF
             Double d = 0;
             var culture = OverrideCultureInfo ?? cultureInfo;
             if (value is Double)
+            {
                 d = (Double)value;
+                if (!(d >= Min) || !(d <= Max))
+                    result = new ValidationResult(false, ErrorContent);
+            }
             else
             {
                 // Exponents are allowed, so "1e3" is read as 1000.
