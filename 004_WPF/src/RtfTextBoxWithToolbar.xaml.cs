@@ -448,8 +448,16 @@ namespace WPF
                 // Get rtf text 
                 string text = RtfText;
 
-                // The file receives RtfText exactly as stored; an empty value gives an empty file.
-                File.WriteAllText(dialog.FileName, text);
+                try
+                {
+                    // The file receives RtfText exactly as stored; an empty value gives an empty file.
+                    File.WriteAllText(dialog.FileName, text);
+                }
+                catch (Exception ex)
+                {
+                    ErrorDialog.ShowDialog(ex);
+                    return;
+                }
 
                 Dialog.ShowInformationDialog(
                     "Tekst ble lagret", 
