@@ -63,6 +63,7 @@ namespace WPF
                     {
                         flow = System.Windows.Markup.XamlReader.Load(stream) as System.Windows.Documents.FlowDocument;
                         flow.PageWidth = flowWidth;
+                        flow.ColumnWidth = flowWidth;
                         sw.Stop();
                         Console.WriteLine("Fetch cached document: " + sw.ElapsedMilliseconds);
                         return flow;
@@ -101,7 +102,10 @@ namespace WPF
                 }
                 else if (trimmed.StartsWith("<Flow"))
                 {
-                    tr.Load(ms, DataFormats.Xaml);
+                    var loaded = (FlowDocument)XamlReader.Load(ms);
+                    var blocks = loaded.Blocks.ToList();
+                    loaded.Blocks.Clear();
+                    flow.Blocks.AddRange(blocks);
                 }
                 else
                 {
