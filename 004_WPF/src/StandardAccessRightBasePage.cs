@@ -37,7 +37,7 @@ namespace WPF
                     // null.
                     var getValue = Dispatcher.BeginInvoke(new Utilities.ActionWithReturnValue<Utilities.ICRUD>(delegate { return GetValue(AccessProperty) as Utilities.ICRUD; }), System.Windows.Threading.DispatcherPriority.DataBind);
 
-                    while (getValue.Status != System.Windows.Threading.DispatcherOperationStatus.Completed)
+                    while (getValue.Status == System.Windows.Threading.DispatcherOperationStatus.Pending || getValue.Status == System.Windows.Threading.DispatcherOperationStatus.Executing)
                         getValue.Wait(new TimeSpan(500));
 
                     return getValue.Result as Utilities.ICRUD;
@@ -120,11 +120,11 @@ namespace WPF
                 if (e.NewValue is Utilities.ICRUD)
                 {
                     (e.NewValue as Utilities.ICRUD).PropertyChanged += new PropertyChangedEventHandler(IAccessRightControl_PropertyChanged);
-                    SendPropertyChanged("CanCreate");
-                    SendPropertyChanged("CanDelete");
-                    SendPropertyChanged("CanRead");
-                    SendPropertyChanged("CanUpdate");
                 }
+                SendPropertyChanged("CanCreate");
+                SendPropertyChanged("CanDelete");
+                SendPropertyChanged("CanRead");
+                SendPropertyChanged("CanUpdate");
 
             }
         }
