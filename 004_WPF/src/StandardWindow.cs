@@ -125,7 +125,7 @@ namespace WPF {
 
     /// <summary>
     /// Walks the logical tree. Text and combo boxes become read-only, while check and radio buttons
-    /// are disabled instead. Children of a matched control are not visited.
+    /// and non-editable combo boxes are disabled instead. Children of a matched control are not visited.
     /// </summary>
     private void SetChildrenReadOnly(DependencyObject visual, bool readOnly, int indent) {
       IEnumerable logicalChildren = LogicalTreeHelper.GetChildren(visual);
@@ -139,6 +139,8 @@ namespace WPF {
             } else if (child is ComboBox) {
               ComboBox cb = (ComboBox)child;
               cb.IsReadOnly = readOnly;
+              if (!cb.IsEditable)
+                cb.IsEnabled = !readOnly;
             } else if (child is CheckBox) {
               CheckBox chb = (CheckBox)child;
               chb.IsEnabled = !readOnly;
