@@ -41,7 +41,7 @@ namespace WPF
     [DllImport("Shell32.dll")]
     private static extern IntPtr ExtractIcon(int hInst, string FileName, int nIconIndex);
 
-    [DllImport("Shell32.dll")]
+    [DllImport("User32.dll")]
     public extern static int DestroyIcon(IntPtr hIcon);
 
     /// <summary>
@@ -368,6 +368,7 @@ namespace WPF
       if (icon != null) {
         var memoryStream = new MemoryStream();
         icon.Save(memoryStream);
+        memoryStream.Position = 0;
         IconBitmapDecoder ibd = new IconBitmapDecoder(memoryStream, BitmapCreateOptions.None, BitmapCacheOption.Default);
         return ibd.Frames;
       }
@@ -381,10 +382,12 @@ namespace WPF
     /// <returns>Icon</returns>
     private static Icon GetSysIcon(int icNo)
     {
-      // The meaning of icNo is set by Shell32.dll. The returned Icon wraps the native handle
-      // without owning it; only DestroyIcon releases it.
+      // The meaning of icNo is set by Shell32.dll. The returned Icon is an owned copy; the
+      // extracted native handle is released with DestroyIcon.
       IntPtr iconHandle = ExtractIcon(GetModuleHandle(String.Empty), "Shell32.dll", icNo);
-      return Icon.FromHandle(iconHandle);
+      Icon icon = (Icon)Icon.FromHandle(iconHandle).Clone();
+      DestroyIcon(iconHandle);
+      return icon;
     }
 
     ///<summary>
@@ -416,15 +419,15 @@ namespace WPF
       Microsoft.Win32.RegistryKey regTemp = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(extension);
       if (regTemp != null) {
         //sample.to.display.icon:00BA0A21
-        string appName = regTemp.GetValue("").ToString();
+        string appName = regTemp.GetValue("") as string;
 
         // The extension key's default value names a file class. That class's DefaultIcon default
         // value has the form "path,index".
-        regTemp = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(appName);
+        regTemp = appName == null ? null : Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(appName);
         if (regTemp != null) {
           regTemp = regTemp.OpenSubKey("DefaultIcon");
           if (regTemp != null) {
-            string appIconString = regTemp.GetValue("").ToString();
+            string appIconString = regTemp.GetValue("") as string ?? "";
 
             //sample.to.display.icon,1
             string[] appIconData = appIconString.Split(',');
@@ -441,7 +444,8 @@ namespace WPF
             // 0.
             if (ic != (new IntPtr()))
             {
-              result = Icon.FromHandle(ic);
+              result = (Icon)Icon.FromHandle(ic).Clone();
+              DestroyIcon(ic);
               return result;
             }
           }
