@@ -114,7 +114,7 @@ namespace WPF
 								{
 									BindingExpression expr = BindingOperations.GetBindingExpression(element, dp);
 									ValidationError validationError =
-										new ValidationError(rule, expr);
+										new ValidationError(rule, expr, valResult.ErrorContent, null);
 
 									Validation.MarkInvalid(expr, validationError);
 								}
