@@ -31,7 +31,8 @@ namespace WPF
         BitmapEncoder enc = new BmpBitmapEncoder();
         enc.Frames.Add(BitmapFrame.Create(src));
         enc.Save(outStream);
-        bitmap = new System.Drawing.Bitmap(outStream);
+        using(System.Drawing.Bitmap decoded = new System.Drawing.Bitmap(outStream))
+          bitmap = new System.Drawing.Bitmap(decoded);
       }
       return bitmap;
     }
@@ -53,12 +54,15 @@ namespace WPF
         return (null);
       }
 
-      // Fractional sizes round up so nothing is clipped: a width of 100.2 gives a 101-pixel
-      // bitmap. The bitmap uses the screen DPI rather than a fixed 96.
-      RenderTargetBitmap renderTarget = new RenderTargetBitmap((int)Math.Ceiling(width),
-                                                               (int)Math.Ceiling(height),
-                                                               DeviceHelper.PixelsPerInch(Orientation.Horizontal),
-                                                               DeviceHelper.PixelsPerInch(Orientation.Vertical),
+      // Fractional sizes round up so nothing is clipped: at 96 DPI a width of 100.2 gives a
+      // 101-pixel bitmap. The bitmap uses the screen DPI rather than a fixed 96, and its pixel
+      // size is scaled to that DPI.
+      double dpiX = DeviceHelper.PixelsPerInch(Orientation.Horizontal);
+      double dpiY = DeviceHelper.PixelsPerInch(Orientation.Vertical);
+      RenderTargetBitmap renderTarget = new RenderTargetBitmap((int)Math.Ceiling(width * dpiX / 96.0),
+                                                               (int)Math.Ceiling(height * dpiY / 96.0),
+                                                               dpiX,
+                                                               dpiY,
                                                                PixelFormats.Pbgra32);
 
       // Painting through a VisualBrush into a rectangle at the origin draws the content without
@@ -98,8 +102,11 @@ namespace WPF
         return (null);
       }
 
-      // The size comes from the visual's drawn content, not from its layout size.
+      // The size comes from the visual's drawn content (or its children's, if it draws nothing
+      // itself), not from its layout size.
       Rect bounds = VisualTreeHelper.GetContentBounds(visualToRender);
+      if(bounds.IsEmpty)
+        bounds = VisualTreeHelper.GetDescendantBounds(visualToRender);
       return (CreateBitmapSourceFromVisual(bounds.Width, bounds.Height, visualToRender, undoTransformation));
     }
 
@@ -158,7 +165,7 @@ namespace WPF
           foreach(var i in item.Items)
           {
             container = item.ItemContainerGenerator.ContainerFromItem(i) as ItemsControl;
-            container = GetContainerFormObject(container as ItemsControl, obj);
+            container = container == null ? null : GetContainerFormObject(container as ItemsControl, obj);
             if(container != null)
               break;
           }
