@@ -8,8 +8,7 @@ namespace WPF.Wizard
 	public partial class WizardHouse : StandardAccessRightBaseUserControl
 	{
 		/// <summary>
-		/// Null until a manager is assigned. OnAccessChanged reads it without a check, so assign it
-		/// before changing Access.
+		/// Null until a manager is assigned. OnAccessChanged skips the pages while it is null.
 		/// </summary>
 		public static readonly DependencyProperty WizardManagerProperty =
 			DependencyProperty.Register("WizardManager", typeof (IWizardManagerAvailablePages), typeof (WizardHouse), new UIPropertyMetadata(null));
@@ -66,6 +65,11 @@ namespace WPF.Wizard
 		protected override void OnAccessChanged(Utilities.ICRUD oldValue, Utilities.ICRUD newValue)
 		{
 			base.OnAccessChanged(oldValue, newValue);
+
+			if(WizardManager == null)
+			{
+				return;
+			}
 
 			// Every registered page gets the new rights, not only the active one, so pages shown
 			// later already match.
