@@ -75,7 +75,8 @@ namespace WPF
             Storyboard.SetTargetProperty(da, new PropertyPath(ZenvoriaAnimProgressDialog.CurrentAngleProperty));
 
             storyboard.Children.Add(da);
-            storyboard.Begin(_window);
+            storyboard.Begin(_window, true);
+            this.Closed += (s, args) => storyboard.Stop(_window);
         }
 
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
