@@ -36,13 +36,13 @@ namespace VersusApp
         {
             if(e.Property == FrameworkElement.DataContextProperty)
             {
-                // Caps the start year at the study period's count. For example, 25 periods gives a
-                // maximum start year of 25.
-                StartYearIntegerRangeValidationRule.Maximum = ViewModel.StudyPeriod.PeriodCount;
-
                 var newv = e.NewValue as EditCostViewModel;
                 if (newv != null)
                 {
+                    // Caps the start year at the study period's count. For example, 25 periods gives a
+                    // maximum start year of 25.
+                    StartYearIntegerRangeValidationRule.Maximum = newv.StudyPeriod.PeriodCount;
+
                     var nv = e.NewValue as EditCostViewModel;
                     if (nv.Continuous.HasValue)
                     {
