@@ -23,7 +23,6 @@ namespace VersusApp
         {
             get { return (ValidationManager)Resources["ValidationManager"]; }
         }
-        Random _randomGenerator = new Random(DateTime.Now.Millisecond);
 
         public ConstantAnnuityCostView()
         {
@@ -34,7 +33,7 @@ namespace VersusApp
             InstallmentCountNumericUpDown.IsEnabled = false;
 
             // Generate anonymous group name for the magic one-of radio buttons
-            var generatedAnonymousGroupName = _randomGenerator.Next();
+            var generatedAnonymousGroupName = Guid.NewGuid();
             // WPF makes radio buttons with the same GroupName exclusive across the whole window. A
             // per-instance name keeps two of these views shown together from unchecking each
             // other's buttons.
@@ -46,13 +45,13 @@ namespace VersusApp
         {
             if (e.Property == FrameworkElement.DataContextProperty)
             {
-                // Caps the start year at the study period's count. For example, 25 periods gives a
-                // maximum start year of 25.
-                StartYearIntegerRangeValidationRule.Maximum = ViewModel.StudyPeriod.PeriodCount;
-
                 var newv = e.NewValue as EditCostViewModel;
                 if (newv != null)
                 {
+                    // Caps the start year at the study period's count. For example, 25 periods gives a
+                    // maximum start year of 25.
+                    StartYearIntegerRangeValidationRule.Maximum = newv.StudyPeriod.PeriodCount;
+
                     var nv = e.NewValue as EditCostViewModel;
                     if (nv.Continuous.HasValue)
                     {
