@@ -30,12 +30,12 @@ namespace VersusApp
         {
             if (e.Property == DataContextProperty)
             {
-                // The start year may not pass the study period's count; a 25-period study caps it
-                // at 25.
-                StartYearIntegerRangeValidationRule.Maximum = ViewModel.StudyPeriod.PeriodCount;
                 var vm = e.NewValue as EditCostViewModel;
                 if (vm != null)
                 {
+                    // The start year may not pass the study period's count; a 25-period study caps it
+                    // at 25.
+                    StartYearIntegerRangeValidationRule.Maximum = vm.StudyPeriod.PeriodCount;
                     // Continuous is nullable. A null value falls through to the continuous default
                     // in the else branch.
                     if (vm.Continuous != null)
