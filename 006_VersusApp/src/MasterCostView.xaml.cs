@@ -210,6 +210,7 @@ namespace VersusApp
                 {
                     //release old child
                     CostViewHousing.Child = null;
+                    HasValidationErrorChanged(this, new HasValidationErrorChangedEvent(HasValidationError));
                 }
             }
         }
