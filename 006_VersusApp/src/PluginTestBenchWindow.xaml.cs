@@ -305,7 +305,10 @@ namespace VersusApp
 			ParamBinder p = s.DataContext as ParamBinder;
 
 			p.Computer.SetParameter( p.Param, e.NewValue );
-			ShowCosts( _testbenchData.Envelope );
+			if ( _testbenchData != null )
+			{
+				ShowCosts( _testbenchData.Envelope );
+			}
 		}
 
 		/// <summary>
