@@ -101,7 +101,7 @@ namespace VersusApp
                                      {
                                          if (currentContainer.ItemContainerGenerator.Status == System.Windows.Controls.Primitives.GeneratorStatus.ContainersGenerated)
                                          {
-                                             if (!ExpandAndSelectItem(currentContainer, itemToSelect))
+                                             if (!ExpandAndSelectItem(currentContainer, itemToSelect) && !HasPendingGeneration(currentContainer))
                                              {
                                                  // In the deferred path an unmatched branch is
                                                  // collapsed rather than restored to its earlier
@@ -116,12 +116,31 @@ namespace VersusApp
                     }
                     else if (!ExpandAndSelectItem(currentContainer, itemToSelect))
                     {
-                        currentContainer.IsExpanded = oldCompensation;
+                        if (!HasPendingGeneration(currentContainer))
+                        {
+                            currentContainer.IsExpanded = oldCompensation;
+                        }
                     }
                     else
                     {
                         return true;
                     }
+                }
+            }
+
+            return false;
+        }
+
+        private static bool HasPendingGeneration(ItemsControl container)
+        {
+            foreach (object item in container.Items)
+            {
+                TreeViewItem child = container.ItemContainerGenerator.ContainerFromItem(item) as TreeViewItem;
+
+                if (child != null && child.Items.Count > 0 &&
+                    (child.ItemContainerGenerator.Status != System.Windows.Controls.Primitives.GeneratorStatus.ContainersGenerated || HasPendingGeneration(child)))
+                {
+                    return true;
                 }
             }
 
