@@ -130,6 +130,7 @@ namespace Versus.Infrastructure
                         // The old budget item goes before the new one is added, so the alternative
                         // never holds both costs.
                         _repository.RemoveBudgetItem(vm.OriginalCost);
+                        _caboodleService.Remove(vm.OriginalCost);
                     }
                     _repository.AddBudgetItem(new BudgetItem(vm.Alternative, vm.CostCategory, cost));
                     sourceCaboodle.Add(new CostCaboodleEntry(cost, vm.PluginMoniker, costUpdated));

@@ -111,5 +111,21 @@ namespace Versus.Tests
 			Assert.Equal(Enumerable.Range(0, 11), stream.GetStream(_repository.Project.StudyPeriod).Select(e => e.Year));
 			Assert.Equal(100m * 11, new NetPresentValueService(_repository).GetNPV(stream, new DiscountRate(0)));
 		}
+
+		[Fact]
+		public void APluginRerunIntoAnotherCategoryLeavesOneEntryForTheMovedCost()
+		{
+			// As the cost wizard hands on a plug-in's cost, and then the rerun's cost with its original.
+			var other = new CostCategory();
+			Cost made = new Cost { Name = "Gulv", CostStreamer = new OnceOffCostStreamer(0, 10) };
+			_manager.Add(null, new[] { new PluginEditCostViewModel(_repository.Project.StudyPeriod, _alternative.DiscountRate, _alternative, _category, made, "Gulv") });
+			Cost cost = _repository.Budget.GetCosts(_category, _alternative).Single();
+			CostCaboodle caboodle = _caboodles.GetCaboodle(cost);
+
+			_manager.Update(caboodle, null, new[] { new PluginEditCostViewModel(_repository.Project.StudyPeriod, _alternative.DiscountRate, _alternative, other, made, "Gulv", cost, _category) });
+
+			Assert.Empty(_repository.Budget.GetCosts(_category, _alternative));
+			Assert.Same(_repository.Budget.GetCosts(other, _alternative).Single(), caboodle.CostCaboodleEntries.Single().Cost);
+		}
 	}
 }
