@@ -24,9 +24,13 @@ namespace Versus.Infrastructure
                 if (BindingOperations.IsDataBound(element, entry.Property))
                 {
                     // A multi-binding or priority binding is not a BindingExpression, so this cast
-                    // yields null and the dereference throws.
-                    Binding binding = (entry.Value as BindingExpression).ParentBinding;
-                    yield return binding;
+                    // yields null and the entry is skipped.
+                    BindingExpression expression = entry.Value as BindingExpression;
+                    if (expression != null)
+                    {
+                        Binding binding = expression.ParentBinding;
+                        yield return binding;
+                    }
                 }
             }
         }
