@@ -19,10 +19,11 @@ namespace Versus.Infrastructure.Models
         }
 
         /// <summary>
-        /// This constructor does not set GuidID, so the item keeps Guid.Empty, unlike the other
-        /// constructors, which call Guid.NewGuid or take an identifier.
+        /// This constructor sets GuidID through the parameterless constructor, which calls
+        /// Guid.NewGuid, like the other constructors.
         /// </summary>
         public BudgetItem(Alternative alternative, CostCategory costCategory, Cost cost)
+            : this()
         {
             this.Alternative = alternative;
             this.CostCategory = costCategory;
