@@ -32,7 +32,7 @@ namespace Versus.Infrastructure
         #region Behavioral Properties
         public static readonly DependencyProperty CostStreamerProperty
             = DependencyProperty.Register("CostStreamer", typeof(ICostStreamer), typeof(SparklineCostVisualizer),
-                                                  new UIPropertyMetadata(null));
+                                                  new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public ICostStreamer CostStreamer
         {
@@ -42,7 +42,7 @@ namespace Versus.Infrastructure
 
         public static readonly DependencyProperty StudyPeriodProperty
             = DependencyProperty.Register("StudyPeriod", typeof(StudyPeriod), typeof(SparklineCostVisualizer),
-                                                  new UIPropertyMetadata(null));
+                                                  new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public StudyPeriod StudyPeriod
         {
@@ -52,7 +52,7 @@ namespace Versus.Infrastructure
 
         public static readonly DependencyProperty ChartTypeProperty
             = DependencyProperty.Register("ChartType", typeof(SparklineType), typeof(SparklineCostVisualizer),
-                                                  new UIPropertyMetadata(SparklineType.Bar));
+                                                  new FrameworkPropertyMetadata(SparklineType.Bar, FrameworkPropertyMetadataOptions.AffectsRender));
 
         public SparklineType ChartType
         {
