@@ -734,9 +734,9 @@ namespace Versus.Infrastructure
 					Guid pluginGuidID = new Guid(xPD.Element("Guid").Value);
 					Versus.Extensibility.IVersusCostPluginDescriptor pluginDescriptor = pluginService.GetDescriptorFromGuid(pluginGuidID);
 
-					// FirstNode is used, so the state must be the first child of State. A leading
-					// comment or text node makes the cast yield null.
-					XElement stateElement = xSnapshot.Element("CommonSaveState").Element("State").FirstNode as XElement;
+					// The first child element of State is taken as the state. Comments and text
+					// nodes before it are skipped.
+					XElement stateElement = xSnapshot.Element("CommonSaveState").Element("State").Elements().FirstOrDefault();
 					List<KeyValuePair<Alternative, XElement>> coreSaveStates = new List<KeyValuePair<Alternative, XElement>>();
 					IEnumerable<XElement> xCoreSaveStates = from csse in xSnapshot.Element("CoreSaveStates").Descendants("CoreSaveState") where csse.Parent.Name == "CoreSaveStates" select csse;
 					foreach (XElement xCSS in xCoreSaveStates)
@@ -745,7 +745,7 @@ namespace Versus.Infrastructure
 						// This throws if the alternative is not in the project, which is why
 						// alternatives load first.
 						Alternative alternative = FindAlternativeByGuidID(alternativeGuidID, repository.Project);
-						XElement coreStateElement = xCSS.Element("State").FirstNode as XElement;
+						XElement coreStateElement = xCSS.Element("State").Elements().FirstOrDefault();
 						coreSaveStates.Add(new KeyValuePair<Alternative, XElement>(alternative, coreStateElement));
 					}
 
