@@ -38,6 +38,7 @@ namespace Versus.Modules.CostMatrix
                     PropertyChanged(this, new PropertyChangedEventArgs("Costs"));
                     PropertyChanged(this, new PropertyChangedEventArgs("Header"));
                     PropertyChanged(this, new PropertyChangedEventArgs("Description"));
+                    PropertyChanged(this, new PropertyChangedEventArgs("DescriptionVisibility"));
                 }
             }
         }
