@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -9,6 +11,9 @@ namespace EvdaLor.Animation {
 	/// earlier clock on that property.
 	/// </summary>
 	public class Animator {
+		private static readonly ConditionalWeakTable<DependencyObject, Dictionary<DependencyProperty, AnimationClock>> currentClocks =
+			new ConditionalWeakTable<DependencyObject, Dictionary<DependencyProperty, AnimationClock>>();
+
 		#region AnimatePenner overloads
 		public static AnimationClock AnimatePenner(DependencyObject element, DependencyProperty prop, PennerDoubleAnimation.Equations type,
 													double to, int durationMS,
@@ -52,6 +57,8 @@ namespace EvdaLor.Animation {
 			// unchangeable timeline.
 			anim.Freeze();	// important, or else freezable error
 			var animClock = anim.CreateClock();
+			var clocks = currentClocks.GetOrCreateValue(animatable);
+			clocks[prop] = animClock;
 
 			// set the value property after anim is finished, else value will reset to prev. val
 			EventHandler eh = null;
@@ -60,8 +67,12 @@ namespace EvdaLor.Animation {
 				// Copies the final animated value into the local value before the clock is
 				// removed. Without this the property would snap back to its value from before the
 				// animation.
-				animatable.SetValue(prop, animatable.GetValue(prop));
-				((IAnimatable)animatable).ApplyAnimationClock(prop, null);
+				AnimationClock current;
+				if (clocks.TryGetValue(prop, out current) && current == animClock) {
+					animatable.SetValue(prop, animatable.GetValue(prop));
+					((IAnimatable)animatable).ApplyAnimationClock(prop, null);
+					clocks.Remove(prop);
+				}
 				// The handler removes itself so the clock keeps no reference to the element after
 				// it finishes.
 				animClock.Completed -= eh;
