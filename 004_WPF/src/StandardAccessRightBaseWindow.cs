@@ -112,11 +112,11 @@ namespace WPF
                 if (e.NewValue is Utilities.ICRUD)
                 {
                     ((Utilities.ICRUD)e.NewValue).PropertyChanged += new PropertyChangedEventHandler(IAccessRightControl_PropertyChanged);
-                    SendPropertyChanged("CanCreate");
-                    SendPropertyChanged("CanDelete");
-                    SendPropertyChanged("CanRead");
-                    SendPropertyChanged("CanUpdate");
                 }
+                SendPropertyChanged("CanCreate");
+                SendPropertyChanged("CanDelete");
+                SendPropertyChanged("CanRead");
+                SendPropertyChanged("CanUpdate");
 
             }
         }
