@@ -220,10 +220,12 @@ namespace WPF
             }
             else if (dpObj is ComboBox)
             {
-              // ComboBox.IsReadOnly blocks typing in editable combo boxes only; the selection can
-              // still change.
+              // ComboBox.IsReadOnly blocks typing in editable combo boxes only, so non-editable
+              // ones are disabled instead.
               ComboBox cb = (ComboBox)dpObj;
               cb.IsReadOnly = readOnly;
+              if (!cb.IsEditable)
+                cb.IsEnabled = !readOnly;
             }
             else if (dpObj is CheckBox)
             {
