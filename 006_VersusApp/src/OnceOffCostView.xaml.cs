@@ -32,9 +32,10 @@ namespace VersusApp
         {
             if (e.Property == System.Windows.FrameworkElement.DataContextProperty)
             {
-                // Start years above the study period's period count fail validation. Expects a
-                // non-null EditCostViewModel.
-                StartYearIntegerRangeValidationRule.Maximum = ViewModel.StudyPeriod.PeriodCount;
+                // Start years above the study period's period count fail validation.
+                var newv = e.NewValue as EditCostViewModel;
+                if (newv != null)
+                    StartYearIntegerRangeValidationRule.Maximum = newv.StudyPeriod.PeriodCount;
             }
             base.OnPropertyChanged(e);
         }
