@@ -236,11 +236,11 @@ namespace VersusApp
 
 			// A deferred query. Every enumeration makes new binders and reads each parameter from
 			// the computer again.
-			var angoon =
+			var binders =
 				from param in desc.AutomatableParameters
 				select new ParamBinder() { Computer = computer, Param = param, Value = computer.GetParameter( param ) };
 
-			_paramsListBox.ItemsSource = angoon;
+			_paramsListBox.ItemsSource = binders;
 		}
 
 		void Load()
@@ -272,7 +272,7 @@ namespace VersusApp
 
 		void ShowCosts( PluginEnvelope env )
 		{
-			List<string> angoon = new List<string>();
+			List<string> sums = new List<string>();
 
 			DiscountRate discountRate = new DiscountRate( 0.06 );
 			foreach ( var x in env.Cores )
@@ -290,10 +290,10 @@ namespace VersusApp
 					sum = sum + _npvService.GetNPV( c.Cost, a.DiscountRate );
 				}
 
-				angoon.Add( a.Name + ": " + sum.ToString( "C0" ) );
+				sums.Add( a.Name + ": " + sum.ToString( "C0" ) );
 			}
 
-			_costsListBox.ItemsSource = angoon;
+			_costsListBox.ItemsSource = sums;
 		}
 
 		private void ParamSlider_ValueChanged( object sender, RoutedPropertyChangedEventArgs<double> e )
