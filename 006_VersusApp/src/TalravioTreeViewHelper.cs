@@ -90,7 +90,7 @@ namespace VersusApp
                 {
                     // The branch's expansion state is saved so it can be restored if the item is
                     // not under it.
-                    bool oldCompensation = currentContainer.IsExpanded;
+                    bool wasExpanded = currentContainer.IsExpanded;
                     currentContainer.IsExpanded = true;
 
                     if (currentContainer.ItemContainerGenerator.Status != System.Windows.Controls.Primitives.GeneratorStatus.ContainersGenerated)
@@ -118,7 +118,7 @@ namespace VersusApp
                     {
                         if (!HasPendingGeneration(currentContainer))
                         {
-                            currentContainer.IsExpanded = oldCompensation;
+                            currentContainer.IsExpanded = wasExpanded;
                         }
                     }
                     else
