@@ -42,7 +42,7 @@ namespace VersusApp
         void CostWizardEditPage_Loaded(object sender, RoutedEventArgs e) {
             // The editors of an earlier visit are dropped, so only the ones shown now are kept.
             _masterCostViews.Clear();
-            ScrubThePop(_alternativesListBox, _masterCostViews);
+            CollectDescendants(_alternativesListBox, _masterCostViews);
             foreach (var masterCostView in _masterCostViews) {
                 masterCostView.NetPresentValueService = CostWizardViewModel.NetPresentValueService;
                 masterCostView.CurrencyFormatterService = CostWizardViewModel.CurrencyFormatterService;
@@ -141,14 +141,14 @@ namespace VersusApp
         /// Depth-first, pre-order walk. It keeps descending below a match, so editors nested inside
         /// other editors are collected too.
         /// </summary>
-        void ScrubThePop<T>(DependencyObject reference, List<T> views) where T : DependencyObject {
+        void CollectDescendants<T>(DependencyObject reference, List<T> views) where T : DependencyObject {
             int il = VisualTreeHelper.GetChildrenCount(reference);
             for (int i = 0; i < il; i++) {
                 var child = VisualTreeHelper.GetChild(reference, i);
                 if (child is T) {
                     views.Add(child as T);
                 }
-                ScrubThePop(child, views);
+                CollectDescendants(child, views);
             }
         }
     }
