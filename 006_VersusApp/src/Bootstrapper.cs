@@ -630,10 +630,8 @@ namespace VersusApp
 
 				     // Open this window just on top of the main window
 				     Window parent = Application.Current.MainWindow;
-				     var xy = parent.ActualHeight;
-				     var zy = parent.ActualWidth;
-				     double centerX = parent.Left + zy/2.0;
-				     double centerY = parent.Top + xy/2.0;
+				     double centerX = parent.Left + parent.ActualWidth/2.0;
+				     double centerY = parent.Top + parent.ActualHeight/2.0;
 				     popup.Left = centerX - alternativeWizard.DesiredSize.Width/2.0;
 				     popup.Top = centerY - alternativeWizard.DesiredSize.Height/2.0;
 
@@ -751,10 +749,8 @@ namespace VersusApp
 
 			        // Open this window just on top of the main window
 			        Window parent = Application.Current.MainWindow;
-			        var xy = parent.ActualHeight;
-			        var zy = parent.ActualWidth;
-			        double centerX = parent.Left + zy/2.0;
-			        double centerY = parent.Top + xy/2.0;
+			        double centerX = parent.Left + parent.ActualWidth/2.0;
+			        double centerY = parent.Top + parent.ActualHeight/2.0;
 			        popup.Left = centerX - alternativeWizard.DesiredSize.Width/2.0;
 			        popup.Top = centerY - alternativeWizard.DesiredSize.Height/2.0;
 
@@ -851,10 +847,8 @@ namespace VersusApp
 
 			         // Open this window just on top of the main window
 			         Window parent = Application.Current.MainWindow;
-			         var xy = parent.ActualHeight;
-			         var zy = parent.ActualWidth;
-			         double centerX = parent.Left + zy / 2.0;
-			         double centerY = parent.Top + xy / 2.0;
+			         double centerX = parent.Left + parent.ActualWidth / 2.0;
+			         double centerY = parent.Top + parent.ActualHeight / 2.0;
 			         popup.Left = centerX - currencyWizard.DesiredSize.Width / 2.0;
 			         popup.Top = centerY - currencyWizard.DesiredSize.Height / 2.0;
 
@@ -924,10 +918,8 @@ namespace VersusApp
 
 			         // Open this window just on top of the main window
 			         Window parent = Application.Current.MainWindow;
-			         var xy = parent.ActualHeight;
-			         var zy = parent.ActualWidth;
-			         double centerX = parent.Left + zy / 2.0;
-			         double centerY = parent.Top + xy / 2.0;
+			         double centerX = parent.Left + parent.ActualWidth / 2.0;
+			         double centerY = parent.Top + parent.ActualHeight / 2.0;
 			         popup.Left = centerX - sparkLineWizard.DesiredSize.Width / 2.0;
 			         popup.Top = centerY - sparkLineWizard.DesiredSize.Height / 2.0;
 
@@ -1031,10 +1023,8 @@ namespace VersusApp
 
 						// Open this window just on top of the main window
 						Window parent = Application.Current.MainWindow;
-						var xy = parent.ActualHeight;
-						var zy = parent.ActualWidth;
-						double centerX = parent.Left + zy/2.0;
-						double centerY = parent.Top + xy/2.0;
+						double centerX = parent.Left + parent.ActualWidth/2.0;
+						double centerY = parent.Top + parent.ActualHeight/2.0;
 						popup.Left = centerX - viewModeWizard.DesiredSize.Width/2.0;
 						popup.Top = centerY - viewModeWizard.DesiredSize.Height/2.0;
 
