@@ -152,8 +152,7 @@ namespace VersusApp
 
                         if (CostViewHousing.Child is ICostStreamerChanged)
                         {
-                            var temp1 = CostViewHousing.Child as ICostStreamerChanged;
-                            temp1.CostStreamerChanged -= CostStreamerChangedHandler;
+                            ((ICostStreamerChanged)CostViewHousing.Child).CostStreamerChanged -= CostStreamerChangedHandler;
                         }
                     }
                     #region Create new Cost View
@@ -198,8 +197,7 @@ namespace VersusApp
                     //Subscribe new control
                     if (CostViewHousing.Child is ICostStreamerChanged)
                     {
-                        var temp1 = CostViewHousing.Child as ICostStreamerChanged;
-                        temp1.CostStreamerChanged += CostStreamerChangedHandler;
+                        ((ICostStreamerChanged)CostViewHousing.Child).CostStreamerChanged += CostStreamerChangedHandler;
                     }
                     // This raises directly rather than through RaiseHasValidationErrorChanged, so
                     // it fires even before Loaded.
