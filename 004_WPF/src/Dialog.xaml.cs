@@ -86,7 +86,7 @@ namespace WPF
             Window owner = (Application.Current.MainWindow != null && Application.Current.MainWindow.IsLoaded) ? Application.Current.MainWindow : null;
             Dialog dialog = new Dialog(owner, Dialog.DialogType.Message, title, description, additionalDescription, ImageTypes.Default)
             {
-                _image = { Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/CYRIVEL;component/Images/32/warning.png", UriKind.Relative)) }
+                _image = { Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/CYRIVEL;component/Images/32/warning.png", UriKind.Relative)), Visibility = Visibility.Visible }
             };
             dialog.ShowDialog();
         }
@@ -97,7 +97,8 @@ namespace WPF
             {
                 _image =
                 {
-                    Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/CYRIVEL;component/Images/32/warning.png", UriKind.Relative))
+                    Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/CYRIVEL;component/Images/32/warning.png", UriKind.Relative)),
+                    Visibility = Visibility.Visible
                 }
             };
             dialog.ShowDialog();
@@ -131,6 +132,7 @@ namespace WPF
         {
             Dialog dialog = new Dialog(owner, Dialog.DialogType.Message, title, description, additionalDescription, ImageTypes.Default);
             dialog._image.Source = new System.Windows.Media.Imaging.BitmapImage(new Uri(@"/CYRIVEL;component/Images/32/abort.png", UriKind.Relative));
+            dialog._image.Visibility = Visibility.Visible;
             // If ShowDialog throws, the text is shown in a system message box instead, with title
             // and caption depending on whether any description exists.
             try
