@@ -209,14 +209,14 @@ namespace WPF
     /// <param name="args">DependencyPropertyChangedEventArgs args</param>
     private static void OnVersusValidationManagerChanged(DependencyObject dpo, DependencyPropertyChangedEventArgs args)
     {
-      // A non-null new value makes the new manager observe the element. Only a null new value
+      // A non-null new value makes the new manager observe the element, and a non-null old value
       // makes the old manager forget it.
       VersusValidationManager manager = args.NewValue as VersusValidationManager;
       if(manager != null)
       {
         manager.ObserveObject(dpo);
       }
-      else
+      if(args.OldValue != null)
       {
         manager = args.OldValue as VersusValidationManager;
         if(manager != null)

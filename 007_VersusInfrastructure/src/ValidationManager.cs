@@ -69,12 +69,11 @@ namespace Versus.Infrastructure
 
             ValidationManager manager = args.NewValue as ValidationManager;
 
-            // A new manager takes over observation and returns early, so the element is not
-            // removed from the old manager here.
+            // A new manager takes over observation, and the old manager, if any, forgets the
+            // element.
             if (manager != null)
             {
                 manager.ObserveObject(dpo);
-                return;
             }
 
             ValidationManager oldManager = args.OldValue as ValidationManager;
