@@ -216,12 +216,9 @@ namespace WPF
       {
         manager.ObserveObject(dpo);
       }
-      if(args.OldValue != null)
-      {
-        manager = args.OldValue as VersusValidationManager;
-        if(manager != null)
-          manager.ForgetObject(dpo);
-      }
+      manager = args.OldValue as VersusValidationManager;
+      if(manager != null)
+        manager.ForgetObject(dpo);
     }
     #endregion
   }
